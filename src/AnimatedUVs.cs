@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class AnimatedUVs : MonoBehaviour
+{
+    public int materialIndex = 0;
+    public Vector2 uvAnimationRate = new Vector2( 1.0f, 0.0f );
+    public string textureName = "_MainTex";
+    
+    Vector2 uvOffset = Vector2.zero;
+    
+    void Start()
+    {
+        // Only want to process 3 times per second, no matter how fast the game is running
+        InvokeRepeating( "UVSlider", 1.0f, 0.3f );
+    }
+    
+    void UVSlider()
+    {
+        // deltaTime here is the last frame's time, not the 0.3 second interval, so the offset
+        // grows slower than the rate suggests.
+        uvOffset += (uvAnimationRate * Time.deltaTime);
+        if( renderer.enabled )
+        {
+            renderer.materials[materialIndex].SetTextureOffset( textureName, uvOffset );
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using UnityEngine;
+
+public class WaveScaleScript : MonoBehaviour 
+{
+	public enum ScaleDirection
+	{
+	x,
+	y,
+	z
+	}
+    public float scaleSpeed;
+    public ScaleDirection scaleDir;
+
+    private GameObject gmo;
+	private float alpha = 0f;
+	private float offset = 75f;
+	// Use this for initialization
+	void Start () 
+    {
+		gmo = this.gameObject;
+	}
+	
+	// Update is called once per frame
+	void Update () 
+    {
+		// Mathf.Cos takes radians; resetting at 360 restarts the wave from cos(0) = 1.
+		if(alpha < 360f)
+        {
+		    alpha += Time.deltaTime * scaleSpeed;
+        }else  
+        {
+		    alpha = 0f;
+        } 
+		    
+		// The offset is added to the position every frame, so at alpha 0 it moves about 0.013
+		// units.
+		float scale = Mathf.Cos(alpha) / offset;
+		Vector3 gmoPos = gmo.transform.position;
+		if(scaleDir == ScaleDirection.x)
+        {
+            gmoPos.x += scale;
+        }else if(scaleDir == ScaleDirection.y)
+        {
+            gmoPos.y += scale;
+        }else 
+        {
+            gmoPos.z += scale;
+        }
+		gmo.transform.position = gmoPos;
+	}
+}

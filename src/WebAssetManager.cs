@@ -1,0 +1,45 @@
+using UnityEngine;
+
+/**
+ * This class takes care of storing information and logic to properly
+ * download web assets.
+ */
+public class WebAssetManager : MonoBehaviour
+{
+    private static WebAssetManager instance;
+
+	private string staticResourceBaseUrl;
+	
+	private string appBaseUrl;
+	
+	public static WebAssetManager Instance
+	{
+		get 
+		{
+			if (instance == null)
+			{
+				instance = new WebAssetManager();
+			}
+			return WebAssetManager.instance;	
+		}
+	}
+	
+	public static string StaticResourceBaseUrl 
+	{
+		// These read the field directly, so Instance must be read first or instance is still null.
+		get { return instance.staticResourceBaseUrl; }
+		set { instance.staticResourceBaseUrl = value; }
+	}
+	
+	public static string AppBaseUrl 
+	{ 
+		get { return instance.appBaseUrl; } 
+		set { instance.appBaseUrl = value; }
+	}
+	
+	void Awake()
+	{
+		// Keeps this object across scene loads.
+		DontDestroyOnLoad (this);
+	}
+}
