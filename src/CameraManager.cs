@@ -19,7 +19,7 @@ public class CameraManager : MonoBehaviour {
 		camControl.parentRigidbody = GeneralInitializer.activePlayer.rigidbody;
 		
 		// Basic camera mode turns off velocity following.
-		if(SelectionDataHolder.cameraC == SelectionDataHolder.CameraController.Basic){
+		if(SelectionDataHolder.cameraC == SelectionDataHolder.SelectedCam.cam1){
 			camControl.isFollowingVelocity = false;
 		}
 	}

@@ -159,7 +159,7 @@ public class ControlManager : MonoBehaviour {
 
             if (Input.GetMouseButton(0)) {
 
-                if (SelectionDataHolder.controller == SelectionDataHolder.ControlType.arrows) {
+                if (SelectionDataHolder.controller == SelectionDataHolder.ControlType.steeringArrow) {
 
                     if (lArrow.HitTest(Input.mousePosition)) {
                         GameManager.turnLeft = true;
@@ -191,7 +191,7 @@ public class ControlManager : MonoBehaviour {
             lArrow.GetComponent<GUITexture>().enabled = false;
             rArrow.GetComponent<GUITexture>().enabled = false;
         }
-        else if (SelectionDataHolder.controller == SelectionDataHolder.ControlType.arrows) {
+        else if (SelectionDataHolder.controller == SelectionDataHolder.ControlType.steeringArrow) {
             lArrow.GetComponent<GUITexture>().enabled = true;
             rArrow.GetComponent<GUITexture>().enabled = true;
         }

@@ -78,7 +78,7 @@ public class InGameGUI : MonoBehaviour
         // Both sides use the screen width, so the button keeps its shape across aspect ratios.
         rectShareBut = new Rect(0, 0, scrWidth / shareButScale.x, scrWidth / shareButScale.y);
 
-        if (SelectionDataHolder.mode == SelectionDataHolder.SelectedMode.free_drive
+        if (SelectionDataHolder.mode == SelectionDataHolder.SelectedMode.tutorial
             || SelectionDataHolder.mode == SelectionDataHolder.SelectedMode.survival)
         {
             lapPosOnOff = false;
@@ -377,7 +377,7 @@ public class InGameGUI : MonoBehaviour
     {
         GUI.skin = inGameSkin;
 
-        if (SelectionDataHolder.mode != SelectionDataHolder.SelectedMode.free_drive)
+        if (SelectionDataHolder.mode != SelectionDataHolder.SelectedMode.tutorial)
         {
             GUI.DrawTexture(rectBestLastTimeBack, bestLastTimeBack);
             if (SelectionDataHolder.mode != SelectionDataHolder.SelectedMode.survival)
@@ -461,7 +461,7 @@ public class InGameGUI : MonoBehaviour
             }
         }
 
-        if (SelectionDataHolder.mode != SelectionDataHolder.SelectedMode.free_drive)
+        if (SelectionDataHolder.mode != SelectionDataHolder.SelectedMode.tutorial)
         {
             if (GameManager.isIntroDone && GameManager.isGameOn)
             {
@@ -504,7 +504,7 @@ public class InGameGUI : MonoBehaviour
 
                     fMan.StartFade(new Color(0, 0, 0, 0f), 0.5f);
 
-                    if (SelectionDataHolder.mode != SelectionDataHolder.SelectedMode.free_drive)  //if player selected mode is not free drive, loadleve 2 is loaded, else first one
+                    if (SelectionDataHolder.mode != SelectionDataHolder.SelectedMode.tutorial)  //if player selected mode is not free drive, loadleve 2 is loaded, else first one
                     {
                         Application.LoadLevel(2);
                     }
@@ -795,7 +795,7 @@ public class InGameGUI : MonoBehaviour
 
             fMan.StartFade(new Color(0, 0, 0, 0f), 0.5f);
 
-            if (SelectionDataHolder.mode != SelectionDataHolder.SelectedMode.free_drive)
+            if (SelectionDataHolder.mode != SelectionDataHolder.SelectedMode.tutorial)
             {
                 Application.LoadLevel(2); //Time Trial - Survival (Level Select)
             }
@@ -920,7 +920,7 @@ public class InGameGUI : MonoBehaviour
 
             fMan.StartFade(new Color(0, 0, 0, 0f), 0.5f);
 
-            if (SelectionDataHolder.mode != SelectionDataHolder.SelectedMode.free_drive)  //if player selected mode is not free drive, loadleve 2 is loaded, else first one
+            if (SelectionDataHolder.mode != SelectionDataHolder.SelectedMode.tutorial)  //if player selected mode is not free drive, loadleve 2 is loaded, else first one
             {
                 Application.LoadLevel(2);
             }

@@ -156,30 +156,3 @@ public class LevelManager : MonoBehaviour
         Application.LoadLevel(Application.loadedLevel);
     }
 }
-
-/// <summary>
-/// Selections that outlive scene loads.
-/// </summary>
-public static class SelectionDataHolder
-{
-    public static View.ActiveView postRestartView = View.notAssigned;
-    public static SelectedMode mode = SelectedMode.vs_AI;
-    public static Car car = Car.sahin;
-    public static FXQuality qualityControl = FXQuality.half;
-    public static PerformanceLevel performanceLevel = PerformanceLevel.level3;   
-    public static Language language = Language.english;
-    public static int standartOrCarPart = 0;
-    /// <summary>
-    /// These numbers matter. MenuScreen casts its menu index to this enum and picks images with it,
-    /// and the mode goes to PostScore as an int.
-    /// </summary>
-    public enum SelectedMode { vs_AI = 1, time_trial = 2, survival = 3,tutorial=0 };
-    public enum Car { sahin, fiesta, full, sports, impala, lightning, hybrid, motocross, oldtimer, bigmama, bike, beemer, jeep, hotrod, tanker };
-    public enum FXQuality { full, half, none }
-    public enum PerformanceLevel { level1, level2, level3, level4, level5 }
-    /// <summary>
-    /// The order matters, because MenuScreen offsets image indexes by this value times 4.
-    /// </summary>
-    public enum Language { turkish, english }
-    
-}

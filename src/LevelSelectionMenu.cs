@@ -163,12 +163,12 @@ public class LevelSelectionMenu : MonoBehaviour
 
     /// <summary>
     /// Picks a tip index for the loader bar. Random.Range with ints excludes the upper bound, so
-    /// TUR gets 4 to 6 and other languages get 0 to 2. The messages array must hold at least 7
+    /// Turkish gets 4 to 6 and other languages get 0 to 2. The messages array must hold at least 7
     /// entries.
     /// </summary>
     void RandGen()
     {
-        if (SelectionDataHolder.language == SelectionDataHolder.SelectedLanguage.TUR)
+        if (SelectionDataHolder.language == SelectionDataHolder.SelectedLanguage.Turkish)
         {
             msgNo = Random.Range(4, 7);
         }
@@ -268,7 +268,7 @@ public class LevelSelectionMenu : MonoBehaviour
         GUILayout.BeginHorizontal();
         
         GUILayout.Space(scrWidth / 26);
-        if (!(SelectionDataHolder.mode == SelectionDataHolder.SelectedMode.practice))
+        if (!(SelectionDataHolder.mode == SelectionDataHolder.SelectedMode.tutorial))
         {
             GUILayout.Box(weather[(int)lMan.TempPlayList[i - 1].raceTime], GUILayout.Width(scrHeight / 8), GUILayout.Height(scrHeight / 8));
             // The lap icons are grouped three per language, and the lap count offsets within the
@@ -277,7 +277,7 @@ public class LevelSelectionMenu : MonoBehaviour
             GUILayout.Box(rotationType[(int)lMan.TempPlayList[i - 1].rotation], GUILayout.Width(scrHeight / 8), GUILayout.Height(scrHeight / 8));
         }
         GUILayout.EndHorizontal();
-        if (!(SelectionDataHolder.mode == SelectionDataHolder.SelectedMode.practice))
+        if (!(SelectionDataHolder.mode == SelectionDataHolder.SelectedMode.tutorial))
         {
             GUILayout.Space(scrHeight / 40);
             GUILayout.Label(LangScript.Level + " " + i.ToString(), guiSkin.customStyles[4], GUILayout.Width(scrWidth / valTargetTimeLabel[0].x), GUILayout.Height(scrHeight / 18));
@@ -296,7 +296,7 @@ public class LevelSelectionMenu : MonoBehaviour
             GUILayout.Space(scrHeight / 70);
             GUILayout.Label(Extentions.FloatToReadableTime(lMan.TempPlayList[i-1].requiredTimeToUnlockNexRace), guiSkin.customStyles[6], GUILayout.Width(scrWidth / valTargetTime[0].x), GUILayout.Height(scrHeight / 30));
         }
-        else if (SelectionDataHolder.mode == SelectionDataHolder.SelectedMode.practice)
+        else if (SelectionDataHolder.mode == SelectionDataHolder.SelectedMode.tutorial)
         {
             GUILayout.Space(scrWidth / 30);
             GUILayout.Box(practiceIcon, GUILayout.Width(scrWidth / 3.65f), GUILayout.Height(scrWidth / 7));
@@ -322,7 +322,7 @@ public class LevelSelectionMenu : MonoBehaviour
         }
 
         // Cup value 0 means no cup earned. Values from 1 upward map to cupImgs[value - 1].
-        if (!(SelectionDataHolder.mode == SelectionDataHolder.SelectedMode.practice) && slMan.cupDataArrayInt[i - 1] != 0)
+        if (!(SelectionDataHolder.mode == SelectionDataHolder.SelectedMode.tutorial) && slMan.cupDataArrayInt[i - 1] != 0)
         {
 			GUILayout.Space(scrHeight / (overlayY * 0.94f));
             GUILayout.Box(cupImgs[slMan.cupDataArrayInt[i - 1] - 1], GUILayout.Width(scrWidth / (overlayX * 3f)), GUILayout.Height(scrWidth / (overlayZ * 3f)));

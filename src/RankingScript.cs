@@ -2,22 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
 
-/// <summary>
-/// Per-car race progress. lap counts laps finished after the start crossing; curCheck and
-/// distanceToCheck order cars within a lap.
-/// </summary>
-[System.Serializable]
-public class RacerData
-{
-    public GameObject car;
-    public string driverName;
-    public int lap;
-    public int curCheck;
-    public float distanceToCheck;
-    public float finishTime;
-    public bool isFirstLap;
-}
-
 public class RankingScript : MonoBehaviour
 {
     LevelManager lMan;
@@ -283,7 +267,7 @@ public class RankingScript : MonoBehaviour
                         lMan.LevelDataTimeTrial[LevelManager.CurrentLevelofGame].cupType = 3;
                     }
                 }
-                slMan.Save(0);
+                slMan.Save(0f);
             }
         }
     }

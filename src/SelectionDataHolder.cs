@@ -29,7 +29,7 @@ public static class SelectionDataHolder
     /// Tutorial level decision.
     /// Survival levelAI count.
     /// </summary>
-    public enum SelectedMode { tutorial, time_trial, vs_AI, survival }
+    public enum SelectedMode { tutorial, time_trial, vs_AI, survival, vs, vs_FBFrd }
     public static SelectedMode mode;
 
     /// <summary>

@@ -34,7 +34,7 @@ public class TrackVariationsManager : MonoBehaviour
     {
         // Only the root for the chosen direction stays active, and WayPointManager picks waypoints
         // by the same index.
-        if (LevelData.Rotation == TrackRotation.normal)
+        if (LevelData.Rotation == TrackRotation.clockwise)
         {
             wpRootList[0].RotatableObjects.SetActive(true);
             wpRootList[1].RotatableObjects.SetActive(false);

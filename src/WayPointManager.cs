@@ -9,10 +9,10 @@ public class WayPointManager : MonoBehaviour
     {
         // Root 0 holds the normal direction and root 1 the reversed one, the same rule
         // TrackVariationsManager uses for the rotatable objects.
-        wpOptions = new WayPointLocal[trVarMan.wpRootList[LevelData.Rotation == TrackRotation.normal ? 0 : 1].wpOptions.Length];
+        wpOptions = new WayPointLocal[trVarMan.wpRootList[LevelData.Rotation == TrackRotation.clockwise ? 0 : 1].wpOptions.Length];
         for (int i = 0; i < wpOptions.Length; i++)
         {
-            wpOptions[i] = trVarMan.wpRootList[LevelData.Rotation == TrackRotation.normal ? 0 : 1].wpOptions[i];
+            wpOptions[i] = trVarMan.wpRootList[LevelData.Rotation == TrackRotation.clockwise ? 0 : 1].wpOptions[i];
         }
     }
 
