@@ -22,8 +22,8 @@ public class GeneralInitializer : MonoBehaviour
 
         activePlayer = Spawn(playerCars[car], startNodes[0], "Player");
 
-        // CarMain finds the camera target by this clone's name.
-        Instantiate(targetDummy);
+        // CarMain finds the camera target by this clone's name; it starts on the player.
+        Instantiate(targetDummy, startNodes[0].position, startNodes[0].rotation);
 
         if (SelectionDataHolder.mode == SelectionDataHolder.SelectedMode.vs_AI)
         {

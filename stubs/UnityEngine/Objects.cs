@@ -19,6 +19,12 @@ namespace UnityEngine
             Object o = Engine.Clone(original, position, rotation);
             return o;
         }
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            return Engine.Live.Where(g => g.activeInHierarchy)
+                .SelectMany(g => type.IsInstanceOfType(g) ? new Object[] { g } : g.components.Where(type.IsInstanceOfType).ToArray())
+                .ToArray();
+        }
         public static void Destroy(Object obj) { Engine.Destroy(obj, false); }
         public static void DestroyImmediate(Object obj) { Engine.Destroy(obj, true); }
         public static void DontDestroyOnLoad(Object target)

@@ -1,0 +1,85 @@
+// Test helper: plays the game in this process through the example's scenes, as a fresh process would
+// start it, and finds what the last frame drew.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Play
+{
+    public static readonly List<string> Log = new List<string>();
+
+    public static string NewPrefs() { return Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid().ToString("N") + ".prefs"); }
+
+    /// <summary>Starts the game with the game's static state as a new process has it.</summary>
+    public static void Boot(int scene = 0, string prefs = null, bool android = false, string culture = "en-US")
+    {
+        foreach (Type t in typeof(LangScript).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
+        {
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+            t.TypeInitializer?.Invoke(null, null);
+        }
+        CultureInfo.CurrentUICulture = CultureInfo.CurrentCulture = new CultureInfo(culture);
+        Log.Clear();
+        Engine.LogWriter = Log.Add;
+        UnityEngine.Random.seed = 1;
+        Host.Boot(scene, prefs ?? NewPrefs(), android);
+    }
+
+    public static void Do(params string[] commands)
+    {
+        foreach (string c in commands) Host.Command(c, s => { });
+    }
+
+    public static void Wait(float seconds) { Do("wait " + seconds.ToString(CultureInfo.InvariantCulture)); }
+
+    public static IEnumerable<GUIRecord> Drawn(string kind = null)
+    {
+        return Engine.Drawn.Where(r => kind == null || r.kind == kind);
+    }
+
+    public static GUIRecord Find(string text, string kind = null)
+    {
+        return Drawn(kind).FirstOrDefault(r => r.text == text || r.style == text);
+    }
+
+    /// <summary>Clicks the centre of what was drawn with this text (or style, for image buttons).</summary>
+    public static void Click(string text)
+    {
+        GUIRecord r = Find(text);
+        Assert.True(r != null, "nothing drawn as " + text + ":\n" + Host.ScreenText());
+        Do(string.Format(CultureInfo.InvariantCulture, "click {0} {1}", r.rect.center.x, r.rect.center.y));
+    }
+
+    /// <summary>Clicks where an object shows on screen, as `screen` prints it.</summary>
+    public static void ClickObject(string name)
+    {
+        Vector3 p = Camera.current.WorldToScreenPoint(GameObject.Find(name).transform.position);
+        Do(string.Format(CultureInfo.InvariantCulture, "click {0} {1}", p.x, Screen.height - p.y));
+    }
+
+    public static T Get<T>(string objectName) where T : class { return GameObject.Find(objectName).GetComponent<T>(); }
+
+    /// <summary>From the garage (mode clicks on the next arrow) to the level select, then that level's card.</summary>
+    public static void ToLevel(int nextClicks, int level)
+    {
+        for (int i = 0; i < nextClicks; i++) { ClickObject("NextArrow"); Wait(0.3f); }
+        Click(LangScript.Start);
+        Wait(2.5f);
+        GUIRecord card = Drawn("button").Where(r => r.owner == "LevelSelectionMenu" && r.text == "").ElementAt(level % 3);
+        Do(string.Format(CultureInfo.InvariantCulture, "click {0} {1}", card.rect.center.x, card.rect.center.y));
+        Wait(2f);
+    }
+
+    public static void NoExceptions()
+    {
+        Assert.DoesNotContain(Log, l => l.Contains("Exception"));
+    }
+}
