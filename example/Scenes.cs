@@ -116,7 +116,7 @@ public static class Scenes
         };
         l.LevelDataTimeTrial = new List<LevelDataNode>
         {
-            Level(3, clear, cw, day, 1, 60, Car.sahin, 0, upgrade: true), Level(5, snow, cw, day, 1, 55, Car.fiesta, 0),
+            Level(3, clear, cw, day, 1, 60, Car.fiesta, 1, upgrade: true), Level(5, snow, cw, day, 1, 55, Car.suv, 0),
             Level(4, clear, ccw, night, 1, 55, Car.sahin, 1), Level(6, rain, cw, day, 1, 50, Car.fiesta, 1),
             Placeholder(20), Placeholder(21)
         };

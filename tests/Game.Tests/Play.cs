@@ -40,6 +40,13 @@ public static class Play
 
     public static void Wait(float seconds) { Do("wait " + seconds.ToString(CultureInfo.InvariantCulture)); }
 
+    /// <summary>Runs frames until the condition holds, for at most that many seconds.</summary>
+    public static bool Until(Func<bool> condition, float seconds)
+    {
+        for (int i = 0; i < seconds * 30 && !condition(); i++) Engine.Frame();
+        return condition();
+    }
+
     public static IEnumerable<GUIRecord> Drawn(string kind = null)
     {
         return Engine.Drawn.Where(r => kind == null || r.kind == kind);
