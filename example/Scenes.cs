@@ -125,9 +125,9 @@ public static class Scenes
         l.LevelDataSurvival[0].isLevelPlayable = l.LevelDataTutorial[0].isLevelPlayable = true;
         l.CarSpecksList = new List<CarSpecs>
         {
-            new CarSpecs { car = Car.sahin, speed = 30, acceleration = 30, handling = 2, numberOfMods = 2 },
-            new CarSpecs { car = Car.fiesta, speed = 32, acceleration = 32, handling = 2, numberOfMods = 2 },
-            new CarSpecs { car = Car.suv, speed = 28, acceleration = 28, handling = 2, numberOfMods = 2 }
+            new CarSpecs { car = Car.sahin, speed = 30, acceleration = 30, handling = 12, numberOfMods = 2 },
+            new CarSpecs { car = Car.fiesta, speed = 32, acceleration = 32, handling = 12, numberOfMods = 2 },
+            new CarSpecs { car = Car.suv, speed = 28, acceleration = 28, handling = 12, numberOfMods = 2 }
         };
         Color[] colors = { new Color(1, 0, 0), new Color(0, 0, 1), new Color(0, 1, 0), new Color(1, 1, 0), new Color(1, 1, 1), new Color(0, 0, 0), new Color(1, 0.5f, 0) };
         l.carColorOpts = new CarColorNode { sahinOpts = colors, fiestaOpts = colors.Reverse().ToArray() };
@@ -142,7 +142,7 @@ public static class Scenes
     {
         GameObject g = new GameObject("Car_" + type) { tag = ai ? "Enemy" : "Player" };
         Rigidbody rb = g.AddComponent<Rigidbody>();
-        rb.mass = 10; rb.drag = 1; rb.angularDrag = 4;
+        rb.mass = 10; rb.drag = 1; rb.angularDrag = 16;
         CarMain main = g.AddComponent<CarMain>();
         g.AddComponent<CarDataCard>().racerType = type;
         g.AddComponent<CarSoundScript>();
@@ -418,6 +418,8 @@ public static class Scenes
         GameObject gateTrigger = Place("GateTrigger", 265, 1);
         Box(gateTrigger, new Vector3(30, 4, 4), true);
         gateTrigger.AddComponent<GateWPController>().dynPlayer = gate;
+        // A solid tyre wall across the ring: no collision response, but a hit and its crash sound.
+        Box(Place("TyreWall", 300, 1), new Vector3(2 * R - 10, 2, 1), false, new Vector3(0, 1, 0));
         Decoration();
         if (survival) Survival(seRank, camObj);
     }

@@ -62,6 +62,7 @@ public static class Play
     {
         GUIRecord r = Find(text);
         Assert.True(r != null, "nothing drawn as " + text + ":\n" + Host.ScreenText());
+        if (Input.GetMouseButton(0)) Do("release");
         Do(string.Format(CultureInfo.InvariantCulture, "click {0} {1}", r.rect.center.x, r.rect.center.y));
     }
 
@@ -83,6 +84,25 @@ public static class Play
         GUIRecord card = Drawn("button").Where(r => r.owner == "LevelSelectionMenu" && r.text == "").ElementAt(level % 3);
         Do(string.Format(CultureInfo.InvariantCulture, "click {0} {1}", card.rect.center.x, card.rect.center.y));
         Wait(2f);
+    }
+
+    /// <summary>
+    /// From the garage, saved on that mode, to a level's track until its race is on; the player
+    /// then holds the right arrow (or touches it on Android) and drifts round the ring.
+    /// </summary>
+    public static void StartRace(SelectionDataHolder.SelectedMode mode, int level = 0, bool android = false, string prefs = null, bool hold = true)
+    {
+        prefs = prefs ?? NewPrefs();
+        if (!File.Exists(prefs)) File.WriteAllLines(prefs, new[] { "lastSMod\t" + (int)mode });
+        Boot(1, prefs, android);
+        Wait(0.5f);
+        Click(LangScript.Start);
+        Wait(2.5f);
+        GUIRecord card = Drawn("button").Where(r => r.owner == "LevelSelectionMenu" && r.text == "").ElementAt(level);
+        Do(string.Format(CultureInfo.InvariantCulture, "click {0} {1}", card.rect.center.x, card.rect.center.y));
+        Assert.True(Until(() => GameManager.isIntroDone, 5f));
+        if (hold) Do(android ? "touch 1126 431" : "hold 1126 431");
+        Assert.True(Until(() => GameManager.isGameOn, 6f));
     }
 
     public static void NoExceptions()

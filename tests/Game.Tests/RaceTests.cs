@@ -1,0 +1,124 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class RaceTests
+{
+    static GameObject Player { get { return GeneralInitializer.activePlayer; } }
+
+    [Fact]
+    public void HoldingAnArrowDriftsTheCarWithGearsRevsSoundsSmokeBackfireAndGauges()
+    {
+        Play.StartRace(SelectionDataHolder.SelectedMode.vs_AI);
+        Play.Wait(6f);
+        CarMain car = Player.GetComponent<CarMain>();
+        Assert.True(GameManager.turnRight);
+        Assert.True(Player.rigidbody.angularVelocity.y > 0.3f);
+        Assert.True(car.speed > 5f);
+        Assert.Equal(2, car.gearBox);
+        Assert.InRange(car.rpm, 15f, 50f);
+        Assert.True(car.CarSpinAngle > 20f);
+        Assert.Equal(10f, car.smokey.emissionRate);
+        FMOD.Studio.EventInstance engine = Play.Get<SoundManager>("SoundManager").sounds.First(s => s.path == "event:/DFF/Engine");
+        Assert.True(engine.started);
+        Assert.InRange(engine.parameters["rpm"], car.rpm, car.rpm + 5f);
+        Assert.Contains(Play.Drawn("texture"), t => t.text == "speedometer_needle" && t.angle > 20f);
+        Assert.Contains(Play.Drawn("texture"), t => t.text == "tachometer_needle" && t.angle > 50f);
+        Assert.True(Play.Until(() => Play.Log.Any(l => l.StartsWith("FMOD one-shot event:/DFF/Crash")), 15f));
+        Assert.True(Play.Until(() => Play.Log.Any(l => l.StartsWith("FMOD one-shot event:/DFF/Exhaust")), 15f));
+        Play.NoExceptions();
+    }
+
+    [Fact]
+    public void TheSteeringWheelTypeSteersByTouchOnAndroid()
+    {
+        SelectionDataHolder.controller = SelectionDataHolder.ControlType.steeringWheel;
+        Play.StartRace(SelectionDataHolder.SelectedMode.time_trial, android: true);
+        SelectionDataHolder.controller = SelectionDataHolder.ControlType.steeringWheel;
+        Play.Do("touch 1126 431");
+        Play.Wait(3f);
+        Assert.True(Player.rigidbody.angularVelocity.y > 0.2f);
+        Play.NoExceptions();
+    }
+
+    [Fact]
+    public void LapsCountOnTheHudAndAVsAiWinUnlocksSavesAndShowsTheResultsOnce()
+    {
+        string prefs = Play.NewPrefs();
+        Play.StartRace(SelectionDataHolder.SelectedMode.vs_AI, prefs: prefs);
+        Play.Wait(20f);
+        RankingScript rank = Play.Get<RankingScript>("RankingManager");
+        Assert.Equal("2/3", Play.Drawn("label").First(l => l.text.EndsWith("/3")).text);
+        Assert.True(rank.fastestLap > 5f);
+        Assert.Contains(Play.Drawn("label"), l => l.style == "time" && l.text == Extentions.FloatToReadableTime(rank.previousLap));
+        Assert.All(GameObject.FindGameObjectsWithTag("Enemy"), e => Assert.True(e.GetComponent<AICarController>().enabled));
+
+        Assert.True(Play.Until(() => GameManager.isCompletedRace, 40f));
+        Play.Wait(0.5f);
+        Assert.NotNull(Play.Find(LangScript.CarModified, "label"));
+        Play.Click("popup");
+        Assert.NotNull(Play.Find("GEÇİLDİ", "label"));
+        int pos = rank.ActualFinishPos();
+        Assert.NotNull(Play.Find(new[] { "cup_gold", "cup_silver", "cup_bronze" }[pos - 1], "texture"));
+        Assert.NotNull(Play.Find(Extentions.FloatToReadableTime(rank.finishTime), "label"));
+        Assert.Contains("RaceLevel\t1", File.ReadAllLines(prefs));
+        Assert.Contains("CupDataRace\t" + pos + "/0/0/0/0/0/0/0", File.ReadAllLines(prefs));
+        Play.Click("SKORLAR");
+        Assert.Contains("OpenURL http://www.drift-scores.example/ScoreTableMobile.html?fid=0", Play.Log);
+        Play.Click("TEKRAR");
+        Assert.True(Play.Until(() => Play.Find("racing_flag", "texture") != null, 1f));
+        Play.Wait(10f);
+        Assert.Null(Play.Find("popup"));
+        Play.NoExceptions();
+    }
+
+    [Fact]
+    public void TimeTrialGivesTheCupByTheMarginAndSavesIt()
+    {
+        string prefs = Play.NewPrefs();
+        Play.StartRace(SelectionDataHolder.SelectedMode.time_trial, prefs: prefs);
+        Assert.True(Play.Until(() => GameManager.isCompletedRace, 60f));
+        RankingScript rank = Play.Get<RankingScript>("RankingManager");
+        Assert.True(rank.timeDifference >= 12f);
+        Assert.Contains("TTLevel\t1", File.ReadAllLines(prefs));
+        Assert.Contains("CupDataTT\t1/0/0/0/0/0", File.ReadAllLines(prefs));
+        Play.Wait(0.5f);
+        Play.Click("popup");
+        Play.Click("MENÜ");
+        Assert.True(Play.Until(() => Application.loadedLevel == 2, 1f));
+        Play.NoExceptions();
+    }
+
+    [Fact]
+    public void PauseStopsTimeAndSoundsAndItsButtonsResumeRestartAndLeave()
+    {
+        Play.StartRace(SelectionDataHolder.SelectedMode.vs_AI, hold: false);
+        Play.Wait(2f);
+        Play.Click("pause");
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(Play.Get<SoundManager>("SoundManager").sounds.All(s => s.paused));
+        float t = Timer.myTimer;
+        Play.Wait(1f);
+        Assert.Equal(t, Timer.myTimer);
+        Play.Click("DEVAM");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(Play.Get<SoundManager>("SoundManager").sounds.All(s => !s.paused));
+        Play.Click("pause");
+        Play.Click("MENÜ");
+        Assert.True(Play.Until(() => Application.loadedLevel == 2, 1f));
+        Assert.Equal(1f, Time.timeScale);
+        Play.NoExceptions();
+    }
+
+    [Fact]
+    public void PracticeHasAnExitToTheGarageInThePauseSlot()
+    {
+        Play.StartRace(SelectionDataHolder.SelectedMode.tutorial, hold: false);
+        Play.Wait(1f);
+        Assert.Null(Play.Find("POZ"));
+        Play.Click("exit");
+        Assert.True(Play.Until(() => Application.loadedLevel == 1, 1f));
+        Play.NoExceptions();
+    }
+}
