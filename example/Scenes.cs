@@ -131,7 +131,8 @@ public static class Scenes
         };
         Color[] colors = { new Color(1, 0, 0), new Color(0, 0, 1), new Color(0, 1, 0), new Color(1, 1, 0), new Color(1, 1, 1), new Color(0, 0, 0), new Color(1, 0.5f, 0) };
         l.carColorOpts = new CarColorNode { sahinOpts = colors, fiestaOpts = colors.Reverse().ToArray() };
-        g.AddComponent<SaveLoadManager>();
+        // One empty cup slot a level, as the prefab is saved; modes without saved cups keep them.
+        g.AddComponent<SaveLoadManager>().cupDataArray = Enumerable.Repeat(" ", 8).ToArray();
         g.AddComponent<SoundControl>();
         g.AddComponent<FeederScript>();
         return g;
