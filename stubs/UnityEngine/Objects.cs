@@ -150,7 +150,7 @@ namespace UnityEngine
         public bool enabled
         {
             get { return _enabled; }
-            set { if (_enabled == value) return; _enabled = value; Engine.EnabledChanged(this); }
+            set { _enabled = value; }
         }
     }
 

@@ -177,7 +177,7 @@ namespace UnityEngine
 
         static void Send((Collider a, Collider b) p, string phase, Dictionary<Collider, Rigidbody> rb)
         {
-            Rigidbody ra = p.a.attachedRigidbody, rbb = p.b.attachedRigidbody;
+            Rigidbody ra = rb[p.a], rbb = rb[p.b];
             if (p.a.isTrigger || p.b.isTrigger)
             {
                 Engine.SendMessage(p.b.gameObject, "OnTrigger" + phase, p.a);
