@@ -398,6 +398,8 @@ public static class Scenes
         WayPointManager wpm = Obj("WayPointManager").AddComponent<WayPointManager>();
         wpm.trVarMan = tv; tv.wpMan = wpm; init.trVarMan = tv;
         tv.wpRootList = new List<RotationChangeRoot> { Direction("Clockwise", 1, rank), Direction("CounterClockwise", -1, rank) };
+        // The survival track is driven one way only: its scene keeps the reversed root off.
+        if (survival) tv.wpRootList[1].RotatableObjects.SetActive(false);
         GameObject road = Obj("Road");
         Renderer roadRenderer = Show(road, "road");
         tv.rootList = new List<MaterialChangeNode> { new MaterialChangeNode { changeMat = roadRenderer.sharedMaterial, textureArray = new Texture[] { Tex("road"), Tex("road_snow") } } };
