@@ -379,7 +379,7 @@ public static class Scenes
         camObj.AddComponent<CarSmoothFollow>();
         AutoCameraPerspective auto = camObj.AddComponent<AutoCameraPerspective>();
         auto.camera = cam;
-        auto.val5_4 = 1.25f / 70; auto.val4_3 = 1.333f / 68; auto.val3_2 = 1.5f / 64; auto.val16_10 = 1.6f / 62; auto.val16_9 = 1.778f / 60;
+        auto.val5_4 = 1.25f / 70; auto.val4_3 = 1.333f / 68; auto.val3_2 = 1.5f / 64; auto.val16_10 = 1.6f / 62; auto.val16_9 = 1.778f / 58;
         GameObject follow = Obj("FollowCam");
         Cam(follow, new Vector3(R, 10, 10), new Vector3(R, 0, 0), "Untagged");
         follow.AddComponent<FollowCam>();

@@ -17,6 +17,7 @@ public class RandomBrakeController : MonoBehaviour {
 
 	void OnTriggerExit(Collider col) {
 		if(col.gameObject.transform.parent.tag == "Enemy") {
+			AIControl = col.gameObject.transform.parent.GetComponent<AICarController>();
 			AIControl.DisableBrake();
 		}
 	}
