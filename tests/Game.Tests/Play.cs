@@ -15,17 +15,27 @@ public static class Play
 {
     public static readonly List<string> Log = new List<string>();
 
+    // The game's statics as a new process starts with them, taken before any test runs (a type
+    // initializer does not run twice).
+    static readonly Dictionary<FieldInfo, object> initialStatics = new Dictionary<FieldInfo, object>();
+
+    [System.Runtime.CompilerServices.ModuleInitializer]
+    internal static void KeepInitialStatics()
+    {
+        foreach (Type t in typeof(LangScript).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
+        {
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                if (!f.IsLiteral && !f.IsInitOnly) initialStatics[f] = f.GetValue(null);
+        }
+    }
+
     public static string NewPrefs() { return Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid().ToString("N") + ".prefs"); }
 
     /// <summary>Starts the game with the game's static state as a new process has it.</summary>
     public static void Boot(int scene = 0, string prefs = null, bool android = false, string culture = "en-US")
     {
-        foreach (Type t in typeof(LangScript).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
-        {
-            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-            t.TypeInitializer?.Invoke(null, null);
-        }
+        foreach (KeyValuePair<FieldInfo, object> f in initialStatics) f.Key.SetValue(null, f.Value);
         CultureInfo.CurrentUICulture = CultureInfo.CurrentCulture = new CultureInfo(culture);
         Log.Clear();
         Engine.LogWriter = Log.Add;
@@ -88,14 +98,16 @@ public static class Play
 
     /// <summary>
     /// From the garage, saved on that mode, to a level's track until its race is on; the player
-    /// then holds the right arrow (or touches it on Android) and drifts round the ring.
+    /// then holds the right arrow (or touches it on Android) and drifts round the ring. What the
+    /// player does in the garage first, if anything, is inGarage.
     /// </summary>
-    public static void StartRace(SelectionDataHolder.SelectedMode mode, int level = 0, bool android = false, string prefs = null, bool hold = true)
+    public static void StartRace(SelectionDataHolder.SelectedMode mode, int level = 0, bool android = false, string prefs = null, bool hold = true, Action inGarage = null)
     {
         prefs = prefs ?? NewPrefs();
         if (!File.Exists(prefs)) File.WriteAllLines(prefs, new[] { "lastSMod\t" + (int)mode });
         Boot(1, prefs, android);
         Wait(0.5f);
+        inGarage?.Invoke();
         Click(LangScript.Start);
         Wait(2.5f);
         GUIRecord card = Drawn("button").Where(r => r.owner == "LevelSelectionMenu" && r.text == "").ElementAt(level);
