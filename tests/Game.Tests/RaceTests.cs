@@ -95,8 +95,10 @@ public class RaceTests
     {
         Play.StartRace(SelectionDataHolder.SelectedMode.vs_AI, hold: false);
         Play.Wait(2f);
+        Assert.NotNull(Play.Find("speedometer", "texture"));
         Play.Click("pause");
         Assert.Equal(0f, Time.timeScale);
+        Assert.Null(Play.Find("speedometer", "texture"));
         Assert.True(Play.Get<SoundManager>("SoundManager").sounds.All(s => s.paused));
         float t = Timer.myTimer;
         Play.Wait(1f);
@@ -112,11 +114,15 @@ public class RaceTests
     }
 
     [Fact]
-    public void PracticeHasAnExitToTheGarageInThePauseSlot()
+    public void PracticeHasAnExitToTheGarageInThePauseSlotAndNoGaugesWithTheEffectsOff()
     {
-        Play.StartRace(SelectionDataHolder.SelectedMode.tutorial, hold: false);
+        // With the effects off no gauges are drawn either.
+        string prefs = Play.NewPrefs();
+        File.WriteAllLines(prefs, new[] { "lastSMod\t0", "fx\t2" });
+        Play.StartRace(SelectionDataHolder.SelectedMode.tutorial, prefs: prefs, hold: false);
         Play.Wait(1f);
         Assert.Null(Play.Find("POZ"));
+        Assert.Null(Play.Find("tachometer", "texture"));
         Play.Click("exit");
         Assert.True(Play.Until(() => Application.loadedLevel == 1, 1f));
         Play.NoExceptions();
