@@ -17,9 +17,17 @@ public class SurvivalTests
         Assert.Contains(Play.Drawn("texture"), t => t.text == "tyre_bar");
 
         Assert.True(Play.Until(() => Play.Get<BoostManager>("BoostManager").boostNodes.Any(n => n.activeSelf), 8f));
+        // The first lap sets the sliding barrier moving, the second the rotating one turning.
+        Transform slider = GameObject.Find("SlidingBarrier").transform, rotator = GameObject.Find("RotatingBarrier").transform;
+        Vector3 slidFrom = slider.position;
+        Quaternion turnedFrom = rotator.rotation;
         Assert.True(Play.Until(() => se.rData.lap >= 1, 30f));
-        Assert.True(Play.Get<Survival_ObjectMover>("SlidingBarrier").isWorking);
-        Assert.False(Play.Get<Survival_ObjRotator>("RotatingBarrier").isWorking);
+        Play.Wait(1f);
+        Assert.True(Vector3.Distance(slidFrom, slider.position) > 0.01f);
+        Assert.Equal(turnedFrom, rotator.rotation);
+        Assert.True(Play.Until(() => se.rData.lap >= 2, 30f));
+        Play.Wait(1f);
+        Assert.NotEqual(turnedFrom, rotator.rotation);
 
         // Off the ring no power-up is picked up, and the tyres are gone within 45 s.
         Play.Do("release");
