@@ -91,6 +91,26 @@ public class RaceTests
     }
 
     [Fact]
+    public void MissingTheRequiredPositionOrTimeDrawsFailedWithoutACupOrTheNextLevel()
+    {
+        foreach (SelectionDataHolder.SelectedMode mode in new[] { SelectionDataHolder.SelectedMode.vs_AI, SelectionDataHolder.SelectedMode.time_trial })
+        {
+            string prefs = Play.NewPrefs();
+            Play.StartRace(mode, prefs: prefs);
+            LevelDataNode level = Play.Get<LevelManager>("LevelManager").TempPlayList[0];
+            level.requiredPosToUnlockNexRace = 0;
+            level.requiredTimeToUnlockNexRace = 20f;
+            Assert.True(Play.Until(() => GameManager.isCompletedRace, 60f));
+            Play.Wait(0.5f);
+            Assert.NotNull(Play.Find(LangScript.Failed + "!", "label"));
+            Assert.DoesNotContain(File.ReadAllLines(prefs), l => l.StartsWith("TTLevel") || l.StartsWith("CupData") && !l.EndsWith("\t0/0/0/0/0/0/0/0"));
+            Assert.False(Play.Get<LevelManager>("LevelManager").TempPlayList[1].isLevelPlayable);
+        }
+        Assert.NotNull(Play.Find("cup_none", "texture"));
+        Play.NoExceptions();
+    }
+
+    [Fact]
     public void PauseStopsTimeAndSoundsAndItsButtonsResumeRestartAndLeave()
     {
         Play.StartRace(SelectionDataHolder.SelectedMode.vs_AI, hold: false);
