@@ -127,6 +127,13 @@ public class RaceTests
         Assert.Equal(1f, Time.timeScale);
         Assert.True(Play.Get<SoundManager>("SoundManager").sounds.All(s => !s.paused));
         Play.Click("pause");
+        Play.Click("SKORLAR");
+        Assert.Contains("OpenURL http://www.drift-scores.example/ScoreTableMobile.html?fid=0", Play.Log);
+        Play.Click("TEKRAR");
+        Assert.True(Play.Until(() => Play.Log.Count(l => l == "Loaded scene 3 (Arena)") == 2, 1f));
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(Play.Until(() => GameManager.isGameOn, 12f));
+        Play.Click("pause");
         Play.Click("MENÜ");
         Assert.True(Play.Until(() => Application.loadedLevel == 2, 1f));
         Assert.Equal(1f, Time.timeScale);
