@@ -65,8 +65,9 @@ public static class Host
             Vector3 p = cam != null ? cam.WorldToScreenPoint(r.transform.position) : Vector3.zero;
             string at = p.z > 0 ? string.Format(CultureInfo.InvariantCulture, "at ({0:F0}, {1:F0})", p.x, Screen.height - p.y) : "behind the camera";
             Material m = r.sharedMaterial;
-            string look = m == null ? "" : (m.color.ToString() != Color.white.ToString() ? " colour " + m.color : "")
-                + (m.GetTextureOffset("_MainTex") != Vector2.zero ? " uv offset " + m.GetTextureOffset("_MainTex") : "");
+            Vector2 offset = m == null ? Vector2.zero : m.GetTextureOffset("_MainTex");
+            string look = (m != null && m.color.ToString() != Color.white.ToString() ? " colour " + m.color : "")
+                + (offset != Vector2.zero ? " uv offset " + offset : "");
             s.AppendLine("object \"" + r.name + "\" " + (m?.mainTexture?.name ?? "") + " " + at + look);
         }
         return s.ToString().TrimEnd();

@@ -21,7 +21,7 @@ namespace UnityEngine
         }
         public static Object[] FindObjectsOfType(Type type)
         {
-            return Engine.Live.Where(g => g.activeInHierarchy)
+            return Engine.objects.Where(g => g.activeInHierarchy)
                 .SelectMany(g => type.IsInstanceOfType(g) ? new Object[] { g } : g.components.Where(type.IsInstanceOfType).ToArray())
                 .ToArray();
         }
@@ -117,15 +117,15 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            return Engine.Live.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+            return Engine.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         }
         public static GameObject FindGameObjectWithTag(string tag)
         {
-            return Engine.Live.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
+            return Engine.objects.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
         }
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
-            return Engine.Live.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
+            return Engine.objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
         }
     }
 

@@ -98,13 +98,15 @@ public static class Play
 
     /// <summary>
     /// From the garage, saved on that mode, to a level's track until its race is on; the player
-    /// then holds the right arrow (or touches it on Android) and drifts round the ring. What the
-    /// player does in the garage first, if anything, is inGarage.
+    /// then holds the right arrow (or touches it on Android) and drifts round the ring. A new prefs
+    /// file also holds the saved settings given; what the player does in the garage first, if
+    /// anything, is inGarage.
     /// </summary>
-    public static void StartRace(SelectionDataHolder.SelectedMode mode, int level = 0, bool android = false, string prefs = null, bool hold = true, Action inGarage = null)
+    public static void StartRace(SelectionDataHolder.SelectedMode mode, int level = 0, bool android = false, string prefs = null, bool hold = true,
+        Action inGarage = null, params string[] settings)
     {
         prefs = prefs ?? NewPrefs();
-        if (!File.Exists(prefs)) File.WriteAllLines(prefs, new[] { "lastSMod\t" + (int)mode });
+        if (!File.Exists(prefs)) File.WriteAllLines(prefs, new[] { "lastSMod\t" + (int)mode }.Concat(settings));
         Boot(1, prefs, android);
         Wait(0.5f);
         inGarage?.Invoke();

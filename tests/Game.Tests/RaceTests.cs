@@ -144,9 +144,7 @@ public class RaceTests
     public void PracticeHasAnExitToTheGarageInThePauseSlotAndNoGaugesWithTheEffectsOff()
     {
         // With the effects off no gauges are drawn either.
-        string prefs = Play.NewPrefs();
-        File.WriteAllLines(prefs, new[] { "lastSMod\t0", "fx\t2" });
-        Play.StartRace(SelectionDataHolder.SelectedMode.tutorial, prefs: prefs, hold: false);
+        Play.StartRace(SelectionDataHolder.SelectedMode.tutorial, hold: false, settings: "fx\t2");
         Play.Wait(1f);
         Assert.Null(Play.Find("POZ"));
         Assert.Null(Play.Find("tachometer", "texture"));

@@ -1,23 +1,14 @@
-using System.IO;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class TrackVariantTests
 {
-    static string Prefs(params string[] lines)
-    {
-        string prefs = Play.NewPrefs();
-        File.WriteAllLines(prefs, new[] { "lastSMod\t2", "RaceLevel\t2" }.Concat(lines));
-        return prefs;
-    }
-
     static bool Active(string name) { return GameObject.Find(name) != null; }
 
     [Fact]
     public void ANightRainRaceRaisesTheLightShowsNightObjectsAndStopLightsRainsAtFullRateAndLoadsTheNightLightmaps()
     {
-        Play.StartRace(SelectionDataHolder.SelectedMode.vs_AI, level: 1, prefs: Prefs(), hold: false);
+        Play.StartRace(SelectionDataHolder.SelectedMode.vs_AI, level: 1, hold: false, settings: "RaceLevel\t2");
         Assert.Equal(4, Application.loadedLevel);
         Assert.Equal(0.35f, Play.Get<Light>("LightRealTime").intensity);
         Assert.True(Active("NightObjects") && Active("StopLights"));
@@ -31,7 +22,7 @@ public class TrackVariantTests
     [Fact]
     public void AReversedSnowRaceSnowsAtTheQualitysRateKeepsWinterObjectsAndDrivesTheSecondDirection()
     {
-        Play.StartRace(SelectionDataHolder.SelectedMode.vs_AI, level: 2, prefs: Prefs("fx\t1"), hold: false);
+        Play.StartRace(SelectionDataHolder.SelectedMode.vs_AI, level: 2, hold: false, settings: new[] { "RaceLevel\t2", "fx\t1" });
         Assert.Equal(5, Application.loadedLevel);
         Assert.Equal(0.25f, Play.Get<Light>("LightRealTime").intensity);
         Assert.False(Active("NightObjects") || Active("StopLights") || Active("RainParticles") || Active("Clockwise"));
