@@ -86,6 +86,8 @@ public class LevelSelectionMenu : MonoBehaviour
 	/// </summary>
 	void Start()
 	{
+        // LevelManager is kept across scenes; its list follows the mode chosen in the garage.
+        lMan.ChangeRaceType();
         if (SelectionDataHolder.mode == SelectionDataHolder.SelectedMode.time_trial)
         {
             pageNo = slMan.timeAttackLevel / 3;

@@ -115,11 +115,14 @@ public class MenuTests
     public void LevelSelectPagesLocksCupsTargetsAndLoadsTheChosenTrack()
     {
         string prefs = Play.NewPrefs();
-        File.WriteAllLines(prefs, new[] { "lastSMod\t2", "RaceLevel\t1", "CupDataRace\t2/0/0/0/0/0/0/0" });
+        // What a silver on the first quick race saved; the garage opens on practice (no mode saved).
+        File.WriteAllLines(prefs, new[] { "RaceLevel\t1", "CupDataRace\t2/0/0/0/0/0/0/0" });
         Play.Boot(0, prefs);
         Play.Wait(2f);
         Play.Click("OK");
         Play.Wait(1f);
+        Play.ClickObject("NextArrow");
+        Play.ClickObject("NextArrow");
         Play.Click("START");
         Play.Wait(2.5f);
         Assert.NotNull(Play.Find("QUICK RACE", "label"));
