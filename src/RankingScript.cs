@@ -237,7 +237,6 @@ public class RankingScript : MonoBehaviour
             else
             {
                 lMan.LevelDataQuickRace[LevelManager.CurrentLevelofGame].cupType = lMan.LevelDataQuickRace[LevelManager.CurrentLevelofGame].cupType;
-                slMan.Save();
             }
         }
         else if (SelectionDataHolder.mode == SelectionDataHolder.SelectedMode.time_trial)
@@ -252,20 +251,11 @@ public class RankingScript : MonoBehaviour
                 // The cup follows the margin under the required time: 12 s or more gives 1, 6 up
                 // to 12 gives 2, less gives 3. Example: required 90, finish 80, margin 10, cup 2.
                 timeDifference = lMan.TempPlayList[LevelManager.CurrentLevelofGame].requiredTimeToUnlockNexRace - finishTime;
+                // The stored cup is kept unless this run's cup is better.
+                finishPos = timeDifference >= 12 ? 1 : (timeDifference >= 6 ? 2 : 3);
                 if (lMan.LevelDataTimeTrial[LevelManager.CurrentLevelofGame].cupType > finishPos || lMan.LevelDataTimeTrial[LevelManager.CurrentLevelofGame].cupType == 0)
                 {
-                    if (timeDifference >= 12)
-                    {
-                        lMan.LevelDataTimeTrial[LevelManager.CurrentLevelofGame].cupType = 1;
-                    }
-                    else if (timeDifference < 12 && timeDifference >= 6)
-                    {
-                        lMan.LevelDataTimeTrial[LevelManager.CurrentLevelofGame].cupType = 2;
-                    }
-                    else
-                    {
-                        lMan.LevelDataTimeTrial[LevelManager.CurrentLevelofGame].cupType = 3;
-                    }
+                    lMan.LevelDataTimeTrial[LevelManager.CurrentLevelofGame].cupType = finishPos;
                 }
                 slMan.Save(0f);
             }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -31,11 +32,9 @@ public class RaceTests
     }
 
     [Fact]
-    public void TheSteeringWheelTypeSteersByTouchOnAndroid()
+    public void ATouchOnTheArrowSteersOnAndroid()
     {
-        SelectionDataHolder.controller = SelectionDataHolder.ControlType.steeringWheel;
         Play.StartRace(SelectionDataHolder.SelectedMode.time_trial, android: true);
-        SelectionDataHolder.controller = SelectionDataHolder.ControlType.steeringWheel;
         Play.Do("touch 1126 431");
         Play.Wait(3f);
         Assert.True(Player.rigidbody.angularVelocity.y > 0.2f);
@@ -74,25 +73,39 @@ public class RaceTests
     }
 
     [Fact]
-    public void TimeTrialGivesTheCupByTheMarginAndSavesIt()
+    public void TimeTrialGivesTheCupByTheMarginAndABetterRunSavesAndShowsTheBetterCup()
     {
         string prefs = Play.NewPrefs();
         Play.StartRace(SelectionDataHolder.SelectedMode.time_trial, prefs: prefs);
+        LevelDataNode level = Play.Get<LevelManager>("LevelManager").TempPlayList[0];
+        level.requiredTimeToUnlockNexRace = 35f;
         Assert.True(Play.Until(() => GameManager.isCompletedRace, 60f));
-        RankingScript rank = Play.Get<RankingScript>("RankingManager");
-        Assert.True(rank.timeDifference >= 12f);
+        Assert.InRange(Play.Get<RankingScript>("RankingManager").timeDifference, 6f, 12f);
         Assert.Contains("TTLevel\t1", File.ReadAllLines(prefs));
-        Assert.Contains("CupDataTT\t1/0/0/0/0/0", File.ReadAllLines(prefs));
+        Assert.Contains("CupDataTT\t2/0/0/0/0/0", File.ReadAllLines(prefs));
         Play.Wait(0.5f);
         Play.Click("popup");
+        Assert.NotNull(Play.Find("cup_silver", "texture"));
+
+        level.requiredTimeToUnlockNexRace = 60f;
+        Play.Click("TEKRAR");
+        Assert.True(Play.Until(() => GameManager.isIntroDone, 12f));
+        Play.Do("hold 1126 431");
+        Assert.True(Play.Until(() => GameManager.isCompletedRace, 60f));
+        Assert.True(Play.Get<RankingScript>("RankingManager").timeDifference >= 12f);
+        Assert.Contains("CupDataTT\t1/0/0/0/0/0", File.ReadAllLines(prefs));
+        Play.Wait(0.5f);
         Play.Click("MENÜ");
         Assert.True(Play.Until(() => Application.loadedLevel == 2, 1f));
+        Play.Wait(2.5f);
+        Assert.Contains(Play.Drawn("box"), b => b.text == "cup_gold");
         Play.NoExceptions();
     }
 
     [Fact]
-    public void MissingTheRequiredPositionOrTimeDrawsFailedWithoutACupOrTheNextLevel()
+    public void MissingTheRequiredPositionOrTimeDrawsFailedWithoutACupOrTheNextLevelAfterARestart()
     {
+        List<string> files = new List<string>();
         foreach (SelectionDataHolder.SelectedMode mode in new[] { SelectionDataHolder.SelectedMode.vs_AI, SelectionDataHolder.SelectedMode.time_trial })
         {
             string prefs = Play.NewPrefs();
@@ -105,9 +118,19 @@ public class RaceTests
             Assert.NotNull(Play.Find(LangScript.Failed + "!", "label"));
             Assert.DoesNotContain(File.ReadAllLines(prefs), l => l.StartsWith("TTLevel") || l.StartsWith("CupData") && !l.EndsWith("\t0/0/0/0/0/0/0/0"));
             Assert.False(Play.Get<LevelManager>("LevelManager").TempPlayList[1].isLevelPlayable);
+            files.Add(prefs);
         }
         Assert.NotNull(Play.Find("cup_none", "texture"));
         Play.NoExceptions();
+
+        foreach (string prefs in files)
+        {
+            Play.Boot(1, prefs);
+            Play.Wait(0.5f);
+            Play.Click(LangScript.Start);
+            Play.Wait(2.5f);
+            Assert.Equal("locked", Play.Drawn("button").Where(r => r.owner == "LevelSelectionMenu" && r.text == "").ElementAt(1).style);
+        }
     }
 
     [Fact]
