@@ -126,7 +126,7 @@ public class MenuTests
         Play.Click("START");
         Play.Wait(2.5f);
         Assert.NotNull(Play.Find("QUICK RACE", "label"));
-        GUIRecord[] cards = Play.Drawn("button").Where(b => b.owner == "LevelSelectionMenu" && b.text == "").ToArray();
+        GUIRecord[] cards = Play.LevelCards().ToArray();
         Assert.Equal(new[] { "postable", "postable", "locked" }, cards.Select(c => c.style));
         Assert.Single(Play.Drawn("box"), b => b.style == "locked_overlay");
         Assert.Single(Play.Drawn("box"), b => b.text == "cup_silver");
@@ -142,7 +142,7 @@ public class MenuTests
         Play.Click("BACK");
         Assert.Equal(0, Play.Get<LevelSelectionMenu>("LevelSelectionMenu").pageNo);
 
-        GUIRecord second = Play.Drawn("button").Where(b => b.owner == "LevelSelectionMenu" && b.text == "").ElementAt(1);
+        GUIRecord second = Play.LevelCards().ElementAt(1);
         Play.Do(Center("click", second));
         Assert.True(Play.Until(() => Play.Find("LOADING", "label") != null, 2f));
         Assert.Contains(Play.Drawn("label"), l => l.style == "trackname" && l.text.EndsWith("."));

@@ -67,6 +67,12 @@ public static class Play
         return Drawn(kind).FirstOrDefault(r => r.text == text || r.style == text);
     }
 
+    /// <summary>The level select's level buttons on the page shown, in order.</summary>
+    public static IEnumerable<GUIRecord> LevelCards()
+    {
+        return Drawn("button").Where(r => r.owner == "LevelSelectionMenu" && r.text == "");
+    }
+
     /// <summary>Clicks the centre of what was drawn with this text (or style, for image buttons).</summary>
     public static void Click(string text)
     {
@@ -91,7 +97,7 @@ public static class Play
         for (int i = 0; i < nextClicks; i++) { ClickObject("NextArrow"); Wait(0.3f); }
         Click(LangScript.Start);
         Wait(2.5f);
-        GUIRecord card = Drawn("button").Where(r => r.owner == "LevelSelectionMenu" && r.text == "").ElementAt(level % 3);
+        GUIRecord card = LevelCards().ElementAt(level % 3);
         Do(string.Format(CultureInfo.InvariantCulture, "click {0} {1}", card.rect.center.x, card.rect.center.y));
         Wait(2f);
     }
@@ -112,7 +118,7 @@ public static class Play
         inGarage?.Invoke();
         Click(LangScript.Start);
         Wait(2.5f);
-        GUIRecord card = Drawn("button").Where(r => r.owner == "LevelSelectionMenu" && r.text == "").ElementAt(level);
+        GUIRecord card = LevelCards().ElementAt(level);
         Do(string.Format(CultureInfo.InvariantCulture, "click {0} {1}", card.rect.center.x, card.rect.center.y));
         Assert.True(Until(() => GameManager.isIntroDone, 5f));
         if (hold) Do(android ? "touch 1126 431" : "hold 1126 431");

@@ -129,7 +129,7 @@ public class RaceTests
             Play.Wait(0.5f);
             Play.Click(LangScript.Start);
             Play.Wait(2.5f);
-            Assert.Equal("locked", Play.Drawn("button").Where(r => r.owner == "LevelSelectionMenu" && r.text == "").ElementAt(1).style);
+            Assert.Equal("locked", Play.LevelCards().ElementAt(1).style);
         }
     }
 
