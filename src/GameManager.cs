@@ -87,9 +87,10 @@ public class GameManager : MonoBehaviour
 
 	void OnApplicationPause(bool pauseStatus)
 	{
+		// Only going to the background pauses; coming back (false) leaves the game as it is.
 		// PauseGame toggles, so this guard stops backgrounding from unpausing an already paused
 		// game. The vs_FBFrd mode never pauses here.
-		if (!isGamePaused && SelectionDataHolder.mode != SelectionDataHolder.SelectedMode.vs_FBFrd)
+		if (pauseStatus && !isGamePaused && SelectionDataHolder.mode != SelectionDataHolder.SelectedMode.vs_FBFrd)
 		{
 			PauseGame();
 		}

@@ -61,6 +61,7 @@ public class LevelSelectionMenu : MonoBehaviour
     public Texture2D fullProgressBar;
 
     bool isBarOut;
+    bool isSliding;
 
     public float overlayX, overlayY, overlayZ;
 
@@ -216,12 +217,11 @@ public class LevelSelectionMenu : MonoBehaviour
     }
     /// <summary>
     /// Slides the whole menu upward by scrHeight, then starts loading. isGoingGarage picks the
-    /// garage scene over the selected race. A second click during the slide starts another
-    /// coroutine.
+    /// garage scene over the selected race. Once it starts, the level and garage buttons do nothing.
     /// </summary>
     public IEnumerator MoveDrawArea(float time, bool isGoingGarage)
     {
-        
+        isSliding = true;
         float i = 0.0f;
         float rate = 1.0f / time;
         while (i < 1.0f)
@@ -230,8 +230,8 @@ public class LevelSelectionMenu : MonoBehaviour
             // Because it lerps from the current x toward -scrHeight, the motion eases out. The
             // last pass with i >= 1 snaps x to -scrHeight.
             x = Mathf.Lerp(x, -scrHeight, i);
-            rectGroup = new Rect((scrWidth / 16), (scrHeight / 7) + x, (Screen.width) - scrWidth / 8, (scrHeight) - scrHeight / 4);
-            rectLabelText.center = new Vector2(scrWidth / labelTextPos.x, ((scrHeight / labelTextPos.y) + (x)));
+            rectGroup = new Rect((scrWidth / 16), (scrHeight / 7) + x + valKay, (Screen.width) - scrWidth / 8, (scrHeight) - scrHeight / 4);
+            rectLabelText.center = new Vector2(scrWidth / labelTextPos.x, ((scrHeight / labelTextPos.y) + (x) + (valKay / 2)));
             // The buttons use minus x, so they move down while the panel moves up.
             rectGarageBut.center = new Vector2(scrWidth / 8, backButPos.y - x);
             rectBackBut.center = new Vector2((scrWidth / 8) * 5.85f, backButPos.y - x);
@@ -364,7 +364,7 @@ public class LevelSelectionMenu : MonoBehaviour
                     {
                         // Selecting a level only starts the race for tracks below 10. For other
                         // tracks, CurrentLevelofGame is still set but nothing else happens.
-                        if (GUILayout.Button(string.Empty, GUILayout.Width(scrWidth / buttonScale.x), GUILayout.Height(scrWidth / buttonScale.y)))
+                        if (GUILayout.Button(string.Empty, GUILayout.Width(scrWidth / buttonScale.x), GUILayout.Height(scrWidth / buttonScale.y)) && !isSliding)
                         {
                             LevelManager.CurrentLevelofGame = a;
                             if (lMan.TempPlayList[a].track < 10)
@@ -375,7 +375,7 @@ public class LevelSelectionMenu : MonoBehaviour
                     }
                     else
                     {
-                        if (GUILayout.Button(string.Empty, guiSkin.customStyles[18], GUILayout.Width(scrWidth / buttonScale.x), GUILayout.Height(scrWidth / buttonScale.y)))
+                        if (GUILayout.Button(string.Empty, guiSkin.customStyles[18], GUILayout.Width(scrWidth / buttonScale.x), GUILayout.Height(scrWidth / buttonScale.y)) && !isSliding)
                         {
                             LevelManager.CurrentLevelofGame = a;
                             if (lMan.TempPlayList[a].track < 10)
@@ -386,8 +386,7 @@ public class LevelSelectionMenu : MonoBehaviour
                     }
                     GUILayout.FlexibleSpace();
                 }
-                // With fewer than three levels in total, the row stops after the first playable
-                // entry.
+                // With fewer than three levels in total, the row stops after the first entry.
                 if (lMan.TempPlayList.Count < 3)
                 {
                     break;
@@ -402,6 +401,11 @@ public class LevelSelectionMenu : MonoBehaviour
 
                 }
                 GUILayout.FlexibleSpace();
+                // Stops where the detail row stops, as for a playable entry.
+                if (lMan.TempPlayList.Count < 3)
+                {
+                    break;
+                }
             }
             
         }
@@ -441,7 +445,7 @@ public class LevelSelectionMenu : MonoBehaviour
     }
     void MenuButtons()
     {
-        if (GUI.Button(rectGarageBut, LangScript.Garage, guiSkin.customStyles[0]))
+        if (GUI.Button(rectGarageBut, LangScript.Garage, guiSkin.customStyles[0]) && !isSliding)
         {
             StartCoroutine(MoveDrawArea(1, true));
         }

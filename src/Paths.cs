@@ -9,7 +9,7 @@ public class Paths : ScriptableObject
     /// ROOT DIRECTORY OF OUR ASP.NET SERVICES...
     /// </summary>
     #region Root directory
-    private static string _rootDirectory = "http://gameservice.example/WebServices/DriftForFunGameService/JSON/Interface.aspx";
+    private static string _rootDirectory = "https://gameservice.example/WebServices/DriftForFunGameService/JSON/Interface.aspx";
     #endregion
 
     /// <summary>

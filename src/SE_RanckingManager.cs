@@ -136,4 +136,11 @@ public class SE_RankingManager : MonoBehaviour
         isSurvivalStarted = false;
         EventManager.GameOver -=GameOver;
     }
+
+    void OnDestroy()
+    {
+        // A run left before its start or end keeps no handler of this object.
+        EventManager.GameStart -= GameStart;
+        EventManager.GameOver -= GameOver;
+    }
 }

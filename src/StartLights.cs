@@ -57,6 +57,11 @@ public class StartLights : MonoBehaviour {
 		EventManager.GameStart -= GameStart;
 	}
 
+	void OnDestroy() {
+		// A scene left before the start keeps no handler of this object.
+		EventManager.GameStart -= GameStart;
+	}
+
 
 
 }

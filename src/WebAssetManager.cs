@@ -18,7 +18,7 @@ public class WebAssetManager : MonoBehaviour
 		{
 			if (instance == null)
 			{
-				instance = new WebAssetManager();
+				instance = new GameObject("WebAssetManager").AddComponent<WebAssetManager>();
 			}
 			return WebAssetManager.instance;	
 		}
@@ -39,7 +39,8 @@ public class WebAssetManager : MonoBehaviour
 	
 	void Awake()
 	{
-		// Keeps this object across scene loads.
+		// Becomes the instance and keeps this object across scene loads.
+		instance = this;
 		DontDestroyOnLoad (this);
 	}
 }

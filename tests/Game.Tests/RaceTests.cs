@@ -138,6 +138,13 @@ public class RaceTests
     {
         Play.StartRace(SelectionDataHolder.SelectedMode.vs_AI, hold: false);
         Play.Wait(2f);
+        // Coming back to the app does not pause the race; going to the background does.
+        Engine.ApplicationPause(false);
+        Assert.Equal(1f, Time.timeScale);
+        Engine.ApplicationPause(true);
+        Assert.Equal(0f, Time.timeScale);
+        Play.Wait(0.1f);
+        Play.Click("DEVAM");
         Assert.NotNull(Play.Find("speedometer", "texture"));
         Play.Click("pause");
         Assert.Equal(0f, Time.timeScale);
