@@ -59,7 +59,7 @@ public static class Host
         s.AppendLine(string.Format(CultureInfo.InvariantCulture, "--- screen: scene {0} ({1}), {2}x{3}, frame {4}, time {5:F2}",
             Application.loadedLevel, Application.loadedLevelName, Screen.width, Screen.height, Engine.FrameCount, Time.time));
         foreach (GUIRecord r in Engine.Drawn) s.AppendLine(r.ToString());
-        Camera cam = Camera.current;
+        Camera cam = Engine.ScreenCamera;
         foreach (Renderer r in Visible())
         {
             Vector3 p = cam != null ? cam.WorldToScreenPoint(r.transform.position) : Vector3.zero;

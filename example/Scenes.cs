@@ -496,11 +496,15 @@ public static class Scenes
         GameObject rotator = Obj("RotatingBarrier", Ring(200, 1, R + 20));
         Show(rotator, "barrier");
         Survival_ObjRotator rot = rotator.AddComponent<Survival_ObjRotator>();
+        GameObject swinger = Obj("SwingingBarrier", Ring(250, 1, R + 20));
+        Show(swinger, "barrier");
+        Survival_ObjRotator swing = swinger.AddComponent<Survival_ObjRotator>();
+        swing.isHalfRotate = true; swing.min = 10; swing.max = 60;
         GameObject mover = Obj("SlidingBarrier", Ring(100, 1, R + 20));
         Show(mover, "barrier");
         Survival_ObjectMover move = mover.AddComponent<Survival_ObjectMover>();
         move.endPos = mover.transform.position + new Vector3(10, 0, 0);
-        rank.sORotator = new[] { rot };
+        rank.sORotator = new[] { rot, swing };
         rank.sOMover = new[] { move };
 
         BoostManager boosts = Obj("BoostManager").AddComponent<BoostManager>();

@@ -211,6 +211,14 @@ public class AICarController : MonoBehaviour
         EventManager.GameOver -= GameOver;
     }
 
+    /// <summary>
+    /// A car destroyed before game-over, as when the race is left, is removed from the event too.
+    /// </summary>
+    void OnDestroy()
+    {
+        EventManager.GameOver -= GameOver;
+    }
+
     public void GameOverAI()
     {
         AIThrottle = 0;

@@ -16,9 +16,8 @@ public class AnimatedUVs : MonoBehaviour
     
     void UVSlider()
     {
-        // deltaTime here is the last frame's time, not the 0.3 second interval, so the offset
-        // grows slower than the rate suggests.
-        uvOffset += (uvAnimationRate * Time.deltaTime);
+        // Advances by the rate times the 0.3 second interval between calls.
+        uvOffset += (uvAnimationRate * 0.3f);
         if( renderer.enabled )
         {
             renderer.materials[materialIndex].SetTextureOffset( textureName, uvOffset );

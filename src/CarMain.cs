@@ -505,9 +505,9 @@ public class CarMain : MonoBehaviour
         {
             if (changeSlide)
             {
-                // Mathf.Cos takes radians while CarSpinAngle is in degrees, so this factor swings
-                // rapidly between 1.35 and 6.35 as the angle changes.
-                float antiSlideRatio = ((1.35f) + Mathf.Pow(Mathf.Cos(CarSpinAngle), 2) * 5);
+                // CarSpinAngle is in degrees, so it is turned into radians for Mathf.Cos; the factor
+                // falls from 6.35 going straight to 1.35 fully sideways.
+                float antiSlideRatio = ((1.35f) + Mathf.Pow(Mathf.Cos(CarSpinAngle * Mathf.Deg2Rad), 2) * 5);
                 float sideWaysSped = transform.InverseTransformDirection(rBody.velocity).x;
                 rBody.AddRelativeForce(Vector3.right * -sideWaysSped * antiSlideRatio);
             }
@@ -515,7 +515,7 @@ public class CarMain : MonoBehaviour
         // Car type 2 always gets a side-slip damping force, independent of AI braking.
         if (carType == 2)
         {
-            float antiSlideRatio = (Mathf.Pow(Mathf.Cos(CarSpinAngle), 2));
+            float antiSlideRatio = (Mathf.Pow(Mathf.Cos(CarSpinAngle * Mathf.Deg2Rad), 2));
             float sideWaysSped = transform.InverseTransformDirection(rBody.velocity).x;
             rBody.AddRelativeForce(Vector3.right * -sideWaysSped * antiSlideRatio);
         }

@@ -21,9 +21,10 @@ public class CarRotation : MonoBehaviour
 	
 	void FixedUpdate()
 	{
-		// Idle spin around the local X axis at 10 degrees per second while no drag is active.
+		// Idle spin around the local Y axis, the one dragging turns, at 10 degrees per second while
+		// no drag is active.
 		if(!CanRotate)
-			cachedTransform.Rotate(Vector3.right * 10f * Time.fixedDeltaTime);
+			cachedTransform.Rotate(Vector3.up * 10f * Time.fixedDeltaTime);
 	}
 
 	void Update() 
@@ -64,7 +65,7 @@ public class CarRotation : MonoBehaviour
 
 	private bool VerifyTouch(Touch touch)
 	{
-		Ray ray = Camera.current.ScreenPointToRay (touch.position); 
+		Ray ray = Camera.main.ScreenPointToRay (touch.position); 
 		RaycastHit hit;
 		if (Physics.Raycast (ray, out hit)) {
 			if(hit.collider.gameObject == this.gameObject)	return true;

@@ -124,6 +124,12 @@ public class ControlManager : MonoBehaviour {
         EventManager.LapReset -= LapReset;
     }
 
+    // A scene left without a lap reset keeps no handler of this object.
+    void OnDestroy()
+    {
+        EventManager.LapReset -= LapReset;
+    }
+
     public void ActivateControls() {
 
         // Scaler multiplies into the current scale, so each extra call enlarges the arrows again.
@@ -237,8 +243,8 @@ public class ControlManager : MonoBehaviour {
 
 
 
-                        // Every touch checks both arrows, so a later touch outside an arrow clears
-                        // a flag that an earlier touch set in the same frame.
+                        // Every touch checks both arrows. Only the first touch clears a flag when it
+                        // is off that arrow, so a later touch elsewhere keeps a held arrow turning.
                         for (int i = 0, j = Input.touchCount; i < j; i++)
                         {
                             Touch tempTouchLocal = Input.GetTouch(i);
@@ -280,7 +286,7 @@ public class ControlManager : MonoBehaviour {
                             }
 
 
-                            if (!rArrow.HitTest(tempTouchLocal.position) )
+                            if (i == 0 && !rArrow.HitTest(tempTouchLocal.position) )
                             {
                                 GameManager.turnRight = false;
 
@@ -297,7 +303,7 @@ public class ControlManager : MonoBehaviour {
 
                             }
 
-                            if (!lArrow.HitTest(tempTouchLocal.position) )
+                            if (i == 0 && !lArrow.HitTest(tempTouchLocal.position) )
                             {
                                 GameManager.turnLeft = false;
 

@@ -82,6 +82,11 @@ public class FollowCam : MonoBehaviour {
 		EventManager.GameOver  -= new EventManager.GameEvent (GameOver);
 		EventManager.LapReset  -= new EventManager.GameEvent (LapReset);
 	}
+
+	void OnDestroy(){
+		// A scene left before these events keeps no handler of this camera; LapReset removes all three.
+		LapReset();
+	}
 	
 	void GameOver(){
 		

@@ -22,10 +22,12 @@ public class Survival_ObjRotator : MonoBehaviour {
 	void FixedUpdate () {
 		if(isWorking){
 			if(isHalfRotate){
-				// eulerAngles reports 0 to 360, so min and max must lie in that range.
-				if(gmo.rotation.eulerAngles.y > max)
+				// The angle turned about the rotation axis since the start; eulerAngles reports 0
+				// to 360, so min and max must lie in that range.
+				float angle = (Quaternion.Inverse(startRot) * gmo.rotation).eulerAngles.z;
+				if(angle > max)
 					reverse = true;
-				else if(gmo.rotation.eulerAngles.y < min)
+				else if(angle < min)
 					reverse = false;
 				
 				gmo.Rotate(Vector3.forward * (reverse?-10:10) * Time.fixedDeltaTime);

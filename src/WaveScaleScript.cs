@@ -23,13 +23,14 @@ public class WaveScaleScript : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
     {
-		// Mathf.Cos takes radians; resetting at 360 restarts the wave from cos(0) = 1.
-		if(alpha < 360f)
+		// Mathf.Cos takes radians; past one full turn (2π) alpha wraps back by a turn while it
+		// goes on, so each period's offsets cancel and the object swings about where it started.
+		if(alpha < Mathf.PI * 2f)
         {
 		    alpha += Time.deltaTime * scaleSpeed;
         }else  
         {
-		    alpha = 0f;
+		    alpha += Time.deltaTime * scaleSpeed - Mathf.PI * 2f;
         } 
 		    
 		// The offset is added to the position every frame, so at alpha 0 it moves about 0.013

@@ -218,11 +218,11 @@ namespace UnityEngine
             get { return Engine.cameras.FirstOrDefault(c => c.enabled && c.gameObject.activeInHierarchy && c.tag == "MainCamera"); }
         }
 
-        /// <summary>The camera that renders the screen: the main one, else the first enabled one.</summary>
-        public static Camera current
-        {
-            get { return main ?? Engine.cameras.FirstOrDefault(c => c.enabled && c.gameObject.activeInHierarchy); }
-        }
+        /// <summary>
+        /// The camera rendering now, set only inside a camera's render callbacks; none of the
+        /// scripts has one, so Update and OnGUI see null, as in Unity.
+        /// </summary>
+        public static Camera current { get { return null; } }
 
         float TanHalf { get { return Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2f); } }
         float Aspect { get { return (float)Screen.width / Screen.height; } }

@@ -19,7 +19,7 @@ public class CameraTests
 
         cam.GetComponent<CameraManager>().ChangeCam();
         Play.Wait(1f);
-        Camera followCam = Camera.current;
+        Camera followCam = Engine.ScreenCamera;
         Assert.Equal("FollowCam", followCam.name);
         Assert.False(cam.activeSelf);
         Assert.Equal(35f, followCam.fieldOfView);

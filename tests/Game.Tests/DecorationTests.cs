@@ -26,6 +26,16 @@ public class DecorationTests
         Assert.NotEqual(uv, water.uv);
         Assert.All(water.uv.Zip(new[] { new Vector2(0, 0), new Vector2(1, 0), new Vector2(0, 1), new Vector2(1, 1) }), p => Assert.True((p.First - p.Second).magnitude <= 0.05f * 1.5f));
         Assert.NotEqual(waveAt.y, wave.position.y);
+        // The wave keeps swinging about the same height however long it runs (a period is π s).
+        float Centre()
+        {
+            float low = float.MaxValue, high = float.MinValue;
+            for (int i = 0; i < 95; i++) { Engine.Frame(); low = Mathf.Min(low, wave.position.y); high = Mathf.Max(high, wave.position.y); }
+            return (low + high) / 2;
+        }
+        float centre = Centre();
+        Play.Wait(190f);
+        Assert.InRange(Centre() - centre, -0.05f, 0.05f);
         Play.NoExceptions();
     }
 }

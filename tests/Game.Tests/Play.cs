@@ -85,7 +85,7 @@ public static class Play
     /// <summary>Clicks where an object shows on screen, as `screen` prints it.</summary>
     public static void ClickObject(string name)
     {
-        Vector3 p = Camera.current.WorldToScreenPoint(GameObject.Find(name).transform.position);
+        Vector3 p = Engine.ScreenCamera.WorldToScreenPoint(GameObject.Find(name).transform.position);
         Do(string.Format(CultureInfo.InvariantCulture, "click {0} {1}", p.x, Screen.height - p.y));
     }
 

@@ -38,6 +38,30 @@ public class RaceTests
         Play.Do("touch 1126 431");
         Play.Wait(3f);
         Assert.True(Player.rigidbody.angularVelocity.y > 0.2f);
+        // A second finger elsewhere on the screen does not let go of the held arrow.
+        Input.SetTouch(640, 360, TouchPhase.Began, 1);
+        Play.Wait(0.1f);
+        Assert.True(GameManager.turnRight);
+        Play.NoExceptions();
+    }
+
+    [Fact]
+    public void TheSuvStraightensOutOfASideSlip()
+    {
+        // Time attack's level 2, open once level 1 is cleared, gives the SUV.
+        string prefs = Play.NewPrefs();
+        File.WriteAllLines(prefs, new[] { "TTLevel\t1" });
+        Play.Boot(1, prefs);
+        Play.Wait(0.5f);
+        Play.ToLevel(1, 1);
+        Assert.True(Play.Until(() => GameManager.isIntroDone, 5f));
+        CarMain car = Player.GetComponent<CarMain>();
+        Assert.Equal(2, car.carType);
+        // Sliding 30 degrees sideways before the start, the side speed is damped faster than the
+        // forward speed.
+        Player.rigidbody.velocity = Quaternion.AngleAxis(30, Vector3.up) * Player.transform.forward * 10f;
+        Play.Wait(1f);
+        Assert.InRange(car.CarSpinAnglePositive, 20f, 29.5f);
         Play.NoExceptions();
     }
 

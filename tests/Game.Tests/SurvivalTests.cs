@@ -28,6 +28,12 @@ public class SurvivalTests
         Assert.True(Play.Until(() => se.rData.lap >= 2, 30f));
         Play.Wait(1f);
         Assert.NotEqual(turnedFrom, rotator.rotation);
+        // The half-turning one swings up to its max and back.
+        Transform swinger = GameObject.Find("SwingingBarrier").transform;
+        float top = 0;
+        for (int i = 0; i < 240; i++) { Engine.Frame(); top = Mathf.Max(top, swinger.eulerAngles.z); }
+        Assert.InRange(top, 59f, 61f);
+        Assert.True(swinger.eulerAngles.z < 55f);
 
         // Off the ring no power-up is picked up, and the tyres are gone within 45 s.
         Play.Do("release");
