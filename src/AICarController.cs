@@ -20,9 +20,9 @@ public class AICarController : MonoBehaviour
     bool isCrashOcc;
     bool isAllowedToCheck;
     int wpToBack;
-    float speed;
+    float reachRadius;
     public bool isBrakeOn;
-    float temp;
+    float stuckTime;
 
     public float AISteer
     {
@@ -69,9 +69,9 @@ public class AICarController : MonoBehaviour
         Debug.DrawLine(transform.position, targetWayPoint.position, Color.green);
         NavigateThrougWP();
 
-        // temp grows only while the car touches something at under 1 unit/s; past 0.2 s of that it
-        // counts as stuck, gets a backward shove and targets an earlier waypoint.
-        if (temp > .2f)
+        // stuckTime grows only while the car touches something at under 1 unit/s; past 0.2 s of that
+        // it counts as stuck, gets a backward shove and targets an earlier waypoint.
+        if (stuckTime > .2f)
         {
             isCarStuck = true;
             ReverseImpulse();
@@ -79,12 +79,12 @@ public class AICarController : MonoBehaviour
             if (currentWP - wpToBack > 0)
             {
                 currentWP = currentWP - wpToBack;
-                temp = 0;
+                stuckTime = 0;
             }
             else
             {
                 currentWP = 0;
-                temp = 0;
+                stuckTime = 0;
             }
         }
     }
@@ -121,11 +121,11 @@ public class AICarController : MonoBehaviour
             }
             // Reach radius grows with speed, e.g. 60 units/s gives 20, kept between 15 and 25;
             // braking uses a fixed 17.
-            speed = Mathf.Clamp(rBody.velocity.magnitude / 3, 15, 25);
+            reachRadius = Mathf.Clamp(rBody.velocity.magnitude / 3, 15, 25);
             tempSteer = AISteer;
             if (!isCarStuck)
             {
-                if (distance < (isBrakeOn ? 17 : speed))
+                if (distance < (isBrakeOn ? 17 : reachRadius))
                 {
                     if (currentWP < wp.wayPointArray.Length - 1)
                     {
@@ -150,11 +150,11 @@ public class AICarController : MonoBehaviour
             // CollisionStatus is 0 only between collision enter and exit on CarMain.
             if (rBody.velocity.magnitude < 1 && cMain.CollisionStatus == 0)
             {
-                temp += Time.fixedDeltaTime;
+                stuckTime += Time.fixedDeltaTime;
             }
             else
             {
-                temp = 0;
+                stuckTime = 0;
             }
         }
     }

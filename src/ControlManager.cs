@@ -23,11 +23,9 @@ public class ControlManager : MonoBehaviour {
 
     private float actualRatio;
 
-    //scrHeight
-    private float a;
+    private float scrHeight;
 
-    //scrWidth
-    private float b;
+    private float scrWidth;
 
     public float wheelRotValue;
 
@@ -58,7 +56,7 @@ public class ControlManager : MonoBehaviour {
     //steer right max
     private float maxVal = 1f;
 
-    private float temp2;
+    private float scaledY;
 
     private Vector2 startPos = Vector2.zero;
     private int fingerId = -1;
@@ -68,11 +66,11 @@ public class ControlManager : MonoBehaviour {
 
     void Awake() {
 
-        a = Screen.height;
-        b = Screen.width;
+        scrHeight = Screen.height;
+        scrWidth = Screen.width;
 
         //at start finds the ratio
-        actualRatio = (float)b / (float)a;
+        actualRatio = (float)scrWidth / (float)scrHeight;
 
         ControlType = (int)SelectionDataHolder.controller;
 
@@ -100,14 +98,14 @@ public class ControlManager : MonoBehaviour {
         temp.y /= (desiredRatio / actualRatio);
 
         // TestPixelRead reads this value, so Scaler must run before it.
-        temp2 = temp.y;
+        scaledY = temp.y;
 
         return temp;
     }
 
     private int TestPixelRead(Vector3 temp) {
 
-        return (int)(temp.y * a / 2 + (temp2 * a));
+        return (int)(temp.y * scrHeight / 2 + (scaledY * scrHeight));
 
     }
 
@@ -115,7 +113,7 @@ public class ControlManager : MonoBehaviour {
 
         // Arrow pixel offset from the y scale. On a 1080-high screen a y of 0.178 gives
         // (int)(0.178*1080/1.75) = 109.
-        return (int)(scale2.y * a / 1.75f);
+        return (int)(scale2.y * scrHeight / 1.75f);
 
     }
 

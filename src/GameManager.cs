@@ -23,7 +23,7 @@ public class GameManager : MonoBehaviour
     private GameObject[] enemyList;
     private GameObject _player;
     private float steer;
-    private int temp;
+    private int steerSteps;
 
     void Awake()
     {
@@ -51,10 +51,10 @@ public class GameManager : MonoBehaviour
 		{
 			if (steer > -1f)
 			{
-				// temp counts held steps, so each step adds 0.02 more than the last (0, 0.02,
+				// steerSteps counts held steps, so each step adds 0.02 more than the last (0, 0.02,
 				// 0.04…), reaching full lock after 11 steps (sum 1.1).
-				steer -= 0.02f * temp;
-				temp += 1;
+				steer -= 0.02f * steerSteps;
+				steerSteps += 1;
 			}
 			// Clamped just under 1 so the branch above keeps running while held, and steer settles
 			// at ±0.99.
@@ -67,8 +67,8 @@ public class GameManager : MonoBehaviour
 		{
 			if (steer < 1f)
 			{
-				steer += 0.02f * temp;
-				temp += 1;
+				steer += 0.02f * steerSteps;
+				steerSteps += 1;
 			}
 			if (steer > 1f)
 			{
@@ -78,9 +78,9 @@ public class GameManager : MonoBehaviour
 		else
 		{
 			// Moves 10×fixedDeltaTime of the remaining steer toward zero each step, e.g. 20% at a
-			// 0.02 s step. Resetting temp restarts the ramp on the next press.
+			// 0.02 s step. Resetting steerSteps restarts the ramp on the next press.
 			steer = Mathf.Lerp(steer, 0f, Time.fixedDeltaTime * 10f);
-			temp = 0;
+			steerSteps = 0;
 		}
         TnSControl.SteerControl(steer);
     }

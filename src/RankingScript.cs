@@ -96,12 +96,12 @@ public class RankingScript : MonoBehaviour
     }
 
     /// <summary>
-    /// temp must already be in carInfo. The first lap crossing only clears isFirstLap, so the
+    /// car must already be in carInfo. The first lap crossing only clears isFirstLap, so the
     /// crossing at the start is not counted.
     /// </summary>
-    public void UpdateRacer(int checkP, GameObject temp, bool isLap)
+    public void UpdateRacer(int checkP, GameObject car, bool isLap)
     {
-        int pos = carInfo.FindIndex(x => x.car == temp);
+        int pos = carInfo.FindIndex(x => x.car == car);
 
         if (carInfo[pos].curCheck != checkP)
         {
@@ -113,7 +113,7 @@ public class RankingScript : MonoBehaviour
             if (!carInfo[pos].isFirstLap)
             {
                 carInfo[pos].lap += 1;
-                if (temp.tag == "Player")
+                if (car.tag == "Player")
                 {
                     SaveLapTime();
                 }
@@ -171,9 +171,9 @@ public class RankingScript : MonoBehaviour
         PlayerData.FastestLap = System.Convert.ToDouble(fastestLap);
     }
 
-    public void UpdateRacerPos(float dist, GameObject temp)
+    public void UpdateRacerPos(float dist, GameObject car)
     {
-        int pos = carInfo.FindIndex(x => x.car == temp);
+        int pos = carInfo.FindIndex(x => x.car == car);
 
         carInfo[pos].distanceToCheck = dist;
         Rank();
@@ -291,9 +291,9 @@ public class RankingScript : MonoBehaviour
     void FakeFinishTimeCalculator()
     {
 
-        int cInP = rankingList.FindIndex(x => x.car == player);
+        int playerIndex = rankingList.FindIndex(x => x.car == player);
 
-        for (int i = cInP - 1; i >= 0; i--)
+        for (int i = playerIndex - 1; i >= 0; i--)
         {
             rankingList[i].finishTime = rankingList[i + 1].finishTime + Random.Range(1.0f, 4.0f) * (4 - i);
         }

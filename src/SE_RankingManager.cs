@@ -72,7 +72,7 @@ public class SE_RankingManager : MonoBehaviour
     {
     }
 
-    private void StartRotatableObjects()
+    private void StartMovableObjects()
     {
         foreach (Survival_ObjectMover sO in sOMover)
         {
@@ -80,7 +80,7 @@ public class SE_RankingManager : MonoBehaviour
         }
     }
 
-    private void StartMovableObjects()
+    private void StartRotatableObjects()
     {
         foreach (Survival_ObjRotator sO in sORotator)
         {
@@ -91,7 +91,7 @@ public class SE_RankingManager : MonoBehaviour
     /// Here isFirstLap clears on the first non-lap checkpoint, and lap crossings before that are
     /// not counted.
     /// </summary>
-    public void UpdateRacer(int checkP, GameObject temp, bool isLap)
+    public void UpdateRacer(int checkP, GameObject car, bool isLap)
     {        
 
         if (rData.curCheck != checkP)
@@ -108,11 +108,11 @@ public class SE_RankingManager : MonoBehaviour
                 // the Survival_ObjRotator set.
                 if(rData.lap==1)
                 {
-                    StartRotatableObjects();
+                    StartMovableObjects();
                 }
                 else if(rData.lap==2)
                 {
-                    StartMovableObjects();
+                    StartRotatableObjects();
                 }
                 EventManager.TriggerLapFinish();
                 rData.finishTime = Timer.myTimer;                  

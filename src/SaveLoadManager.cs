@@ -334,19 +334,19 @@ public class SaveLoadManager : MonoBehaviour {
 	public void CreateTempLevelData()
 	{
 		//Single race levels continue with current player level.
-		int level1 = PlayerPrefs.GetInt("TTLevel");
-		int level2 = PlayerPrefs.GetInt("RaceLevel");
+		int ttLevel = PlayerPrefs.GetInt("TTLevel");
+		int raceLevel = PlayerPrefs.GetInt("RaceLevel");
 		
 		//Passing respected data. Mods are single for each level.
 		if (SelectionDataHolder.mode == SelectionDataHolder.SelectedMode.time_trial)
 		{
-			LevelData.LDCar = lMan.LevelDataTimeTrial[level1].selectedCar;
-			LevelData.TempMod = lMan.LevelDataTimeTrial[level1].modNo;
+			LevelData.LDCar = lMan.LevelDataTimeTrial[ttLevel].selectedCar;
+			LevelData.TempMod = lMan.LevelDataTimeTrial[ttLevel].modNo;
 		}
 		else if(SelectionDataHolder.mode == SelectionDataHolder.SelectedMode.vs_AI)
 		{
-			LevelData.LDCar = lMan.LevelDataQuickRace[level2].selectedCar;
-			LevelData.TempMod = lMan.LevelDataQuickRace[level2].modNo;
+			LevelData.LDCar = lMan.LevelDataQuickRace[raceLevel].selectedCar;
+			LevelData.TempMod = lMan.LevelDataQuickRace[raceLevel].modNo;
 		}
 		else if(SelectionDataHolder.mode == SelectionDataHolder.SelectedMode.tutorial)
 		{
