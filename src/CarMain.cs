@@ -431,8 +431,7 @@ public class CarMain : MonoBehaviour
     void Speedometer()
     {
         // Squared speed over 150, e.g. 30 units/s gives 6.
-        float f = (rBody.velocity.sqrMagnitude / 150);
-        sSrp.speedSignVal = f;
+        sSrp.speedSignVal = rBody.velocity.sqrMagnitude / 150;
     }
 
     void CarMovement()

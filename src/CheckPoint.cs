@@ -3,15 +3,13 @@ using UnityEngine;
 public class CheckPoint : MonoBehaviour {
 
 	public RankingScript rankScript;
-	private string colString;
 	private int colInt;
 
 	void Start()
 	{
-		colString = gameObject.name;
 		// The object's name must be an integer, or Convert.ToInt32 throws here; that number is the
 		// index sent to UpdateCheck.
-		colInt = System.Convert.ToInt32(colString);
+		colInt = System.Convert.ToInt32(gameObject.name);
 	}
 
 
@@ -20,7 +18,7 @@ public class CheckPoint : MonoBehaviour {
 		if((col.transform.parent.gameObject.tag == "Player") || (col.transform.parent.gameObject.tag == "Enemy"))
 		{
 			CarCheckPoint carCheck = col.gameObject.transform.parent.GetComponent<CarCheckPoint>();
-			bool lap = (colInt == 0)?  true : false;
+			bool lap = colInt == 0;
 		
 			SendCheck(lap, carCheck );
 		}

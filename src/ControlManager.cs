@@ -70,7 +70,7 @@ public class ControlManager : MonoBehaviour {
         scrWidth = Screen.width;
 
         //at start finds the ratio
-        actualRatio = (float)scrWidth / (float)scrHeight;
+        actualRatio = scrWidth / scrHeight;
 
         ControlType = (int)SelectionDataHolder.controller;
 
@@ -142,8 +142,8 @@ public class ControlManager : MonoBehaviour {
         rArrow.transform.position = new Vector3(0.88f, rArrow.transform.position.y, rArrow.transform.position.z);
 
         //ENABLE ANYWAY
-        lArrow.GetComponent<GUITexture>().enabled = true;
-        rArrow.GetComponent<GUITexture>().enabled = true;
+        lArrow.enabled = true;
+        rArrow.enabled = true;
 
     }
 
@@ -192,12 +192,12 @@ public class ControlManager : MonoBehaviour {
     private void GUIActivationManager() {
 
         if (GameManager.isGamePaused) {
-            lArrow.GetComponent<GUITexture>().enabled = false;
-            rArrow.GetComponent<GUITexture>().enabled = false;
+            lArrow.enabled = false;
+            rArrow.enabled = false;
         }
         else if (SelectionDataHolder.controller == SelectionDataHolder.ControlType.steeringArrow) {
-            lArrow.GetComponent<GUITexture>().enabled = true;
-            rArrow.GetComponent<GUITexture>().enabled = true;
+            lArrow.enabled = true;
+            rArrow.enabled = true;
         }
 
     }

@@ -175,7 +175,7 @@ public class GameManager : MonoBehaviour
 	public void PauseGame()
 	{
 		//This method is public so that it can also be called via the Inspector.
-		isGamePaused = (isGamePaused)? false: true;
+		isGamePaused = !isGamePaused;
 		// A zero timeScale also stops FixedUpdate, freezing steering input.
 		Time.timeScale = (isGamePaused) ? 0 : 1;
 

@@ -196,13 +196,12 @@ public class LevelSelectionMenu : MonoBehaviour
 
     /// <summary>
     /// Slides the bottom buttons to their resting y. i grows by deltaTime / 2, so the time argument
-    /// and rate do not affect the speed. Lerping from the current value eases the motion, and the
+    /// does not affect the speed. Lerping from the current value eases the motion, and the
     /// final step with i &gt;= 1 lands exactly on the target.
     /// </summary>
     public IEnumerator MoveButtons(float time)
     {
         float i = 0.0f;
-        float rate = 1.0f / time;
         while (i < 1.0f)
         {
             i += Time.deltaTime / 2;

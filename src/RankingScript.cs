@@ -168,7 +168,7 @@ public class RankingScript : MonoBehaviour
             fastestLap = fastestLap < previousLap ? fastestLap : previousLap;
         }
 
-        PlayerData.FastestLap = System.Convert.ToDouble(fastestLap);
+        PlayerData.FastestLap = fastestLap;
     }
 
     public void UpdateRacerPos(float dist, GameObject car)
@@ -234,10 +234,6 @@ public class RankingScript : MonoBehaviour
                 }
                 slMan.Save();
             }
-            else
-            {
-                lMan.LevelDataQuickRace[LevelManager.CurrentLevelofGame].cupType = lMan.LevelDataQuickRace[LevelManager.CurrentLevelofGame].cupType;
-            }
         }
         else if (SelectionDataHolder.mode == SelectionDataHolder.SelectedMode.time_trial)
         {
@@ -247,7 +243,6 @@ public class RankingScript : MonoBehaviour
                 {
                     lMan.LevelDataTimeTrial[LevelManager.CurrentLevelofGame + 1].isLevelPlayable = true;
                 }
-                timeDifference = 0;
                 // The cup follows the margin under the required time: 12 s or more gives 1, 6 up
                 // to 12 gives 2, less gives 3. Example: required 90, finish 80, margin 10, cup 2.
                 timeDifference = lMan.TempPlayList[LevelManager.CurrentLevelofGame].requiredTimeToUnlockNexRace - finishTime;

@@ -56,7 +56,7 @@ public class SaveLoadManager : MonoBehaviour {
 				(Extentions.IntToBool(PlayerPrefs.GetInt("sound")));
 		}
 		
-		Debug.Log(Convert.ToString(PlayerPrefs.GetInt("sound")));
+		Debug.Log(PlayerPrefs.GetInt("sound"));
 		
 		//Load Level data.
 		LoadRaceLevel();

@@ -216,7 +216,7 @@ public class SettingsGUI : MonoBehaviour {
         if (GUI.Button(rectWebSite, LangScript.Scores, guiSkin.customStyles[19])) {
                 // The score page gets the Facebook user id when logged in and fid=0 for a guest.
                 if(FB.IsLoggedIn){
-                    Application.OpenURL("http://www.game.example/ScoreTableMobile.html?fid=" + FB.UserId.ToString());
+                    Application.OpenURL("http://www.game.example/ScoreTableMobile.html?fid=" + FB.UserId);
             }else{
                     Application.OpenURL("http://www.game.example/ScoreTableMobile.html?fid=0");
             }

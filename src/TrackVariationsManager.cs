@@ -75,7 +75,7 @@ public class TrackVariationsManager : MonoBehaviour
 
     void SetNightObjects()
     {
-        bool isNight = LevelData.RaceTime == TimeOfDay.night ? true : false;
+        bool isNight = LevelData.RaceTime == TimeOfDay.night;
         nObjects.SetActive(isNight);
     }
 
