@@ -82,7 +82,7 @@ public class CarMain : MonoBehaviour
 
         // Camera choice sets how far the follow target trails, e.g. 30 units/s puts it about 20
         // units back with 1.475.
-        tD2SlaveDivider = SelectionDataHolder.cameraC == 0 ? 1.475f : 1.85f;
+        tD2SlaveDivider = SelectionDataHolder.cameraC == SelectionDataHolder.SelectedCam.cam1 ? 1.475f : 1.85f;
     }
 
     // Use this for initialization
@@ -439,9 +439,9 @@ public class CarMain : MonoBehaviour
         if (!AICar)
         {
             rBody.AddForce(transform.forward * acceleration * throttle, ForceMode.Acceleration);
-            // Controller 0 uses discrete left/right flags; steering-wheel mode scales torque by
-            // the analog rotation value.
-            if (SelectionDataHolder.controller == 0)
+            // The arrow controller uses discrete left/right flags; steering-wheel mode scales
+            // torque by the analog rotation value.
+            if (SelectionDataHolder.controller == SelectionDataHolder.ControlType.steeringArrow)
             {
                 if (GameManager.turnRight)
                 {

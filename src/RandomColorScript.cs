@@ -12,7 +12,7 @@ public class RandomColorScript : MonoBehaviour {
 		
 		// Integer Random.Range excludes the top, so indices 0 to 6 are picked and each option
 		// array needs seven colors.
-		if(lMan.TempPlayList[LevelManager.CurrentLevelofGame].selectedCar == 0){
+		if(lMan.TempPlayList[LevelManager.CurrentLevelofGame].selectedCar == SelectionDataHolder.Car.sahin){
 			color = lMan.carColorOpts.sahinOpts[Random.Range(0,7)];
 		}else if(lMan.TempPlayList[LevelManager.CurrentLevelofGame].selectedCar == SelectionDataHolder.Car.fiesta){
 			color = lMan.carColorOpts.fiestaOpts[Random.Range(0,7)];

@@ -12,9 +12,9 @@ public class ThrottleAndSteerControl : MonoBehaviour {
     }
     void LateUpdate()
     {
-        // Throttle mode 0 is automatic: full gas while the race runs, none otherwise. LateUpdate
-        // overrides any manual value set this frame.
-        if (SelectionDataHolder.throttle == 0)
+        // Automatic throttle: full gas while the race runs, none otherwise. LateUpdate overrides
+        // any manual value set this frame.
+        if (SelectionDataHolder.throttle == SelectionDataHolder.ThrottleType.auto)
         {
             cMain.throttle = GameManager.isGameOn ? 1f : 0f;
         }
