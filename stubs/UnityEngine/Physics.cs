@@ -20,28 +20,22 @@ namespace UnityEngine
         public bool isKinematic;
         Vector3 force, torque;
 
-        public void AddForce(Vector3 f, ForceMode mode = ForceMode.Force)
-        {
-            switch (mode)
-            {
-                case ForceMode.Force: force += f / mass; break;
-                case ForceMode.Acceleration: force += f; break;
-                case ForceMode.Impulse: velocity += f / mass; break;
-                default: velocity += f; break;
-            }
-        }
+        public void AddForce(Vector3 f, ForceMode mode = ForceMode.Force) { Add(ref force, ref velocity, f, mode); }
 
         public void AddRelativeForce(Vector3 f, ForceMode mode = ForceMode.Force) { AddForce(transform.TransformDirection(f), mode); }
 
         /// <summary>The inertia about the vertical axis is taken as the mass.</summary>
-        public void AddTorque(Vector3 t, ForceMode mode = ForceMode.Force)
+        public void AddTorque(Vector3 t, ForceMode mode = ForceMode.Force) { Add(ref torque, ref angularVelocity, t, mode); }
+
+        // Force and acceleration build up until the next step; impulse and velocity change act at once.
+        void Add(ref Vector3 pending, ref Vector3 speed, Vector3 v, ForceMode mode)
         {
             switch (mode)
             {
-                case ForceMode.Force: torque += t / mass; break;
-                case ForceMode.Acceleration: torque += t; break;
-                case ForceMode.Impulse: angularVelocity += t / mass; break;
-                default: angularVelocity += t; break;
+                case ForceMode.Force: pending += v / mass; break;
+                case ForceMode.Acceleration: pending += v; break;
+                case ForceMode.Impulse: speed += v / mass; break;
+                default: speed += v; break;
             }
         }
 
